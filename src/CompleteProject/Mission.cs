@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace CompleteProject
+{
+	/// <summary>
+	/// Has no behaviour; both Unity callbacks are empty.
+	/// </summary>
+	public class Mission : MonoBehaviour {
+
+		// Use this for initialization
+		void Start () {
+		
+		}
+		
+		// Update is called once per frame
+		void Update () {
+		
+		}
+	}
+}

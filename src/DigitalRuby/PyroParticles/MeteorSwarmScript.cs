@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DigitalRuby.PyroParticles
+{
+    /// <summary>
+    /// Handlers get the swarm script and the individual meteor object.
+    /// </summary>
+    public delegate void MeteorSwarmCollisionDelegate(MeteorSwarmScript script, GameObject meteor);
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class ScoreManager : MonoBehaviour
+{
+    /// <summary>
+    /// Static so any script can add to it. Awake resets it to 0 each time this component loads.
+    /// </summary>
+    public static int score;                // The player's score.
+
+    Text text;                      // Reference to the Text component.
+
+    void Awake ()
+    {
+        text = GetComponent <Text> ();
+        score = 0;
+    }
+
+    void Update ()
+    {
+        // Redrawn every frame, so writers of score need no refresh call.
+        text.text = "Score: " + score;
+    }
+}

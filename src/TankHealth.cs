@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Tank health settings; the methods have empty bodies, so damage, the health UI and death do
+/// nothing.
+/// </summary>
+public class TankHealth : MonoBehaviour
+{
+    public float m_StartingHealth = 100f;            
+    public Slider m_Slider;                            
+    public Image m_FillImage;                          
+    public Color m_FullHealthColor = Color.green;      
+    public Color m_ZeroHealthColor = Color.red;        
+    public GameObject m_ExplosionPrefab;
+        
+    
+    public void TakeDamage(float amount)
+    {
+    }
+        
+
+    private void SetHealthUI()
+    {
+    }
+        
+
+    private void OnDeath()
+    {
+    }
+}
