@@ -64,7 +64,7 @@ namespace CompleteProject
         /// </summary>
         private void Statspane()
         {
-            Highscorevalue.text = SaveGame.loadstats("HighScore").ToString();
+            Highscorevalue.text = SaveGame.loadstats("Highscore").ToString();
             Healthlevelvalue.text = SaveGame.loadlevelupgrades("Health").ToString();
             Damagevalue.text = SaveGame.loadlevelupgrades("Damage").ToString();
             FireRatevalue.text = SaveGame.loadlevelupgrades("Rate").ToString();
