@@ -19,7 +19,7 @@ public class ScoreManager : MonoBehaviour
 
     void Update ()
     {
-        // Redrawn every frame, so writers of score need no refresh call.
-        text.text = "Score: " + score;
+        // Redrawn every frame from the score the game adds to, so writers need no refresh call.
+        text.text = "Score: " + CompleteProject.ScoreManager.score;
     }
 }

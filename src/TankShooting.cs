@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shell charge settings, launch force from 15 to 30 over 0.75 s; Update and Fire are empty.
+/// Holding "FireN" charges the launch force from 15 to 30 over 0.75 s on the aim slider; the
+/// release, or a full charge, fires m_Shell from m_FireTransform at that force.
 /// </summary>
 public class TankShooting : MonoBehaviour
 {
@@ -16,14 +17,53 @@ public class TankShooting : MonoBehaviour
     public float m_MinLaunchForce = 15f;        
     public float m_MaxLaunchForce = 30f;        
     public float m_MaxChargeTime = 0.75f;       
+
+    private float m_CurrentLaunchForce;
+    private bool m_Fired;
         
 
     private void Update ()
     {
+        string fireButton = "Fire" + m_PlayerNumber;
+        float chargeSpeed = (m_MaxLaunchForce - m_MinLaunchForce) / m_MaxChargeTime;
+
+        m_AimSlider.value = m_MinLaunchForce;
+
+        if (m_CurrentLaunchForce >= m_MaxLaunchForce && !m_Fired)
+        {
+            // Fully charged while still held: fire at the maximum.
+            m_CurrentLaunchForce = m_MaxLaunchForce;
+            Fire();
+        }
+        else if (Input.GetButtonDown(fireButton))
+        {
+            m_Fired = false;
+            m_CurrentLaunchForce = m_MinLaunchForce;
+            m_ShootingAudio.clip = m_ChargingClip;
+            m_ShootingAudio.Play();
+        }
+        else if (Input.GetButton(fireButton) && !m_Fired)
+        {
+            m_CurrentLaunchForce += chargeSpeed * Time.deltaTime;
+            m_AimSlider.value = m_CurrentLaunchForce;
+        }
+        else if (Input.GetButtonUp(fireButton) && !m_Fired)
+        {
+            Fire();
+        }
     }
         
 
     private void Fire ()
     {
+        m_Fired = true;
+
+        Rigidbody shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation) as Rigidbody;
+        shellInstance.velocity = m_CurrentLaunchForce * m_FireTransform.forward;
+
+        m_ShootingAudio.clip = m_FireClip;
+        m_ShootingAudio.Play();
+
+        m_CurrentLaunchForce = m_MinLaunchForce;
     }
 }

@@ -158,7 +158,11 @@ namespace UnityEngine
         {
             if (building > 0 || go.isPrefab) return;
             bool now = go.activeInHierarchy;
-            if (now && !wasActiveInHierarchy) Wake(go, true);
+            if (now && !wasActiveInHierarchy)
+            {
+                foreach (var g in go.SelfAndDescendants()) if (g.activeInHierarchy) g.activations++;
+                Wake(go, true);
+            }
             else if (!now && wasActiveInHierarchy) Sleep(go);
         }
 
@@ -327,7 +331,7 @@ namespace UnityEngine
                 if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             }
             finally { building--; }
-            if (copy.activeInHierarchy) Wake(copy, true);
+            if (building == 0 && copy.activeInHierarchy) Wake(copy, true);
             return original is GameObject ? (T)(object)copy : (T)map[original];
         }
 
@@ -352,6 +356,30 @@ namespace UnityEngine
                 cc.transform.SetParent(dst.transform, false);
             }
             return dst;
+        }
+
+        /// <summary>
+        /// A new script's serialized fields hold what Unity's inspector gives them: an empty string,
+        /// an empty array and a new instance of a serializable class, never null.
+        /// </summary>
+        internal static void InitSerialized(object o)
+        {
+            if (o.GetType().Assembly == typeof(Object).Assembly) return;
+            for (var t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(o) != null) continue;
+                    var ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(o, "");
+                    else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+                    else if (ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.GetCustomAttribute<SerializableAttribute>() != null && ft.Assembly == o.GetType().Assembly)
+                    {
+                        var inner = Activator.CreateInstance(ft, true);
+                        InitSerialized(inner);
+                        f.SetValue(o, inner);
+                    }
+                }
         }
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)

@@ -60,9 +60,16 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float v) => parameters[name] = v;
         public void SetInteger(string name, int v) => parameters[name] = v;
+        string state;
+        int stateActivation;
+
+        /// <summary>Setting the trigger of the state already playing does not replay it; the state
+        /// starts over when the object is activated again.</summary>
         public void SetTrigger(string name)
         {
             parameters[name] = true;
+            if (name == state && stateActivation == gameObject.activations) return;
+            state = name; stateActivation = gameObject.activations;
             History.Add(name);
             foreach (var e in events.Where(e => e.trigger == name))
                 gameObject.AddComponent<AnimationEventRelay>().Fire(e.message, e.delay);

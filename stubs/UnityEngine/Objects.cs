@@ -50,6 +50,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfField = true;
         internal bool isPrefab;
+        internal int activations;
         string tagField = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -94,6 +95,7 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
+            EngineHost.InitSerialized(c);
             components.Add(c);
             EngineHost.ComponentAdded(c);
             return c;

@@ -1,0 +1,142 @@
+// The host: plays through the game on the engine stand-in and prints what the game shows.
+//   dotnet run --project example               main menu, a story mission to its result, back to the menu
+//   dotnet run --project example -- railgun    the railgun turret demo
+//   dotnet run --project example -- tanks      the tanks demo
+using System;
+using System.IO;
+using System.Linq;
+using CompleteProject;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        EngineHost.Reset();
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "example-game.prefs");
+        File.Delete(PlayerPrefs.FilePath);
+        Scenes.RegisterAll();
+        string mode = args.FirstOrDefault() ?? "game";
+        if (mode == "railgun") RailgunDemo();
+        else if (mode == "tanks") TanksDemo();
+        else Game();
+        foreach (var e in EngineHost.Exceptions.Take(5)) Console.WriteLine("script error: " + e);
+        return EngineHost.Exceptions.Count == 0 ? 0 : 1;
+    }
+
+    static void Say(string s) => Console.WriteLine(s);
+
+    static void Game()
+    {
+        EngineHost.LoadScene(0);
+        EngineHost.RunFrames(2);
+        var m = Scenes.Menu;
+        Say("== Main menu (first launch)");
+        Say($"quality: {m.ScreenQuality.QualityText[0].text}, resolution: {m.ScreenQuality.ResolutionText[1].text}");
+        Say($"levels shown: {string.Join(",", Enumerable.Range(1, 6).Where(i => m.LevelButtons[i].activeSelf))}");
+        m.Sound.checkfirstrun();
+        Say($"first-run panel shown: {m.FirstRunPanel.activeSelf}");
+
+        m.Canvas.ChangePanel(1);
+        m.Canvas.ChangePanel(2);
+        Say($"story page: {m.Page3.activeSelf}, {m.GameTypeText.text}, {m.LevelText.text}");
+        m.Canvas.missionselect(1);
+        Say($"mission before a level: {m.DetailsText.text}");
+        m.Canvas.Leveltextchange(1);
+        EngineHost.RunFrames(1);
+        m.Canvas.missionselect(1);
+        Say($"{m.LevelText.text} / mission 1: {m.DetailsText.text}");
+        Say($"missions shown: {m.MissionButtons.Count(b => b.activeSelf)}");
+
+        m.Stats.Click(1);
+        Say($"progress: completion {m.Stats.Complition.text}, levels {m.Stats.LevelsUnlockedValue.text}, missions {m.Stats.MissionsunlockedValue.text}, kills {m.Stats.totalKillsValue.text}");
+        m.Stats.Click(3);
+
+        m.Canvas.Showstore();
+        EngineHost.RunFrames(2);
+        Say($"== Upgrade shop: coins {m.UpgradeShop.CurrentRupeeText.text}, health cost {m.UpgradeShop.UpgradesCurrentCost[0].text}, next {m.UpgradeShop.NextUpgrade[0].text}");
+        Debug.unityLogger.logEnabled = true;
+        m.UpgradeShop.Upgrade("Health");
+        Say($"upgrade health: {m.UpgradeShop.CurrentRupeeText2.text}; billing said: {Debug.Messages.LastOrDefault(s => s.StartsWith("OnPurchaseFailed")) }");
+        m.UpgradeShop.Hidestore();
+
+        m.Canvas.LoadMission();
+        EngineHost.RunFrames(3);
+        Mission();
+    }
+
+    static void Mission()
+    {
+        var s = Scenes.Level;
+        Say($"== Mission scene {EngineHost.CurrentScene}: level {SaveGame.loadcurrentlevel()}, mission {SaveGame.loadcurrentmiss()}");
+        Say($"objective: {s.Multiple.TextFieldObjectivesTitleHud[0].text}; health {s.HealthText.text}; coins {s.CoinsText.text}; ammo {s.AmmoTexts[0].text}");
+        EngineHost.RunSeconds(2.5f);
+        Say($"dialogue: {s.Dialogues.DialogueText.text}");
+        for (int i = 0; i < 3; i++) s.Dialogues.NextDialogue();
+        Say($"dialogue closed with: {s.Dialogues.DialogueText.text}; panel shown: {s.DialogSystem.activeSelf}");
+
+        float t = 0;
+        while (s.Manager.TotalkilledinThisMission < 3 && t < 120 && s.Health.currentHealth > 0)
+        {
+            var enemy = s.Enemies.transform.Cast<Transform>().Where(e => e.gameObject.activeSelf && e.GetComponent<EnemyHealth>().currentHealth > 0)
+                .OrderBy(e => Vector3.Distance(e.position, s.Player.transform.position)).FirstOrDefault();
+            if (enemy != null) ClickAt(enemy.position + Vector3.up);
+            EngineHost.RunSeconds(1f);
+            t += 1;
+        }
+        Say($"after {t:0}s: kills {s.Manager.TotalkilledinThisMission}, score {s.ScoreText.text}, health {s.HealthText.text}, ammo {s.AmmoTexts[0].text}");
+        Say($"objective: {s.Multiple.TextFieldObjectivesTitleHud[0].text}; message: {s.LowNoti.text}");
+        if (s.Extraction.activeSelf)
+        {
+            ClickAt(s.Extraction.transform.position);
+            EngineHost.RunSeconds(8f);
+        }
+        Say($"== Result: {s.ResultText.text} score {s.ResultScore.text}, coins earned {s.ResultCoins.text}; result panel {s.MissionPanel.activeSelf}, next-mission button {s.NextMissionButton.activeSelf}");
+        Say($"saved: coins {SaveGame.loadtotalRupee()}, level 1 missions {SaveGame.loadmissioncomplete(0)}, next mission {SaveGame.loadcurrentmiss()}, kills {SaveGame.loadstats("TotalKills")}");
+        s.Manager.mainmenu();
+        EngineHost.RunFrames(2);
+        Say($"== Back in scene {EngineHost.CurrentScene}; missions shown on level 1: {Scenes.Menu.MissionButtons.Count(b => b.activeSelf)}");
+    }
+
+    static void ClickAt(Vector3 world)
+    {
+        Input.mousePosition = Camera.main.WorldToScreenPoint(world);
+        Input.Click("Fire1");
+        EngineHost.Step();
+    }
+
+    static void RailgunDemo()
+    {
+        EngineHost.LoadScene(2);
+        var r = Scenes.Railgun;
+        r.RegisterTargets();
+        EngineHost.RunSeconds(3.5f);
+        Say($"== Railgun demo: {string.Join(" | ", GUI.Labels)}");
+        Say($"spawned: {string.Join(", ", EngineHost_Names().Where(n => n.StartsWith("RailgunBlast")).Distinct())}");
+        GUI.Click("Upgrade Turret"); EngineHost.Step(); EngineHost.Step();
+        GUI.Click("Change Camera"); EngineHost.Step(); EngineHost.Step();
+        GUI.Click("Change Target"); EngineHost.Step(); EngineHost.Step();
+        Say($"after upgrade, camera and target: {string.Join(" | ", GUI.Labels.Skip(1))}; target {r.Turret.CurrentTargetTransform.name}; reload speed {r.Turret.BarrelReloadSpeed:0.0}");
+    }
+
+    static System.Collections.Generic.IEnumerable<string> EngineHost_Names() => UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.name);
+
+    static void TanksDemo()
+    {
+        EngineHost.LoadScene(3);
+        var k = Scenes.Tanks;
+        Input.SetAxis("Vertical1", 1);
+        EngineHost.RunSeconds(1f);
+        Input.SetAxis("Vertical1", 0);
+        Input.Press("Fire1");
+        EngineHost.RunSeconds(0.3f);
+        Input.Release("Fire1");
+        EngineHost.Step();
+        var shell = UnityEngine.Object.FindObjectsOfType<Rigidbody>().FirstOrDefault(b => b.name.StartsWith("Shell"));
+        Say($"== Tanks demo: tank at {k.Tank.transform.position}, shell speed {shell?.velocity.magnitude:0.0}");
+        k.Health.TakeDamage(40);
+        Say($"health slider {k.HealthSlider.value}, fill {k.Fill.color}");
+        k.Health.TakeDamage(70);
+        Say($"tank active: {k.Tank.activeSelf}");
+    }
+}

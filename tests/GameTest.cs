@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on a fresh stand-in: empty PlayerPrefs, no scene, the scenes registered.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        EngineHost.Reset();
+        Scenes.RegisterAll();
+    }
+
+    public virtual void Dispose() => Assert.Empty(EngineHost.Exceptions);
+
+    protected static Scenes.MenuScene LoadMenu(bool twin = false)
+    {
+        if (twin) Scenes.RegisterAll(true);
+        EngineHost.LoadScene(0);
+        EngineHost.RunFrames(2);
+        return Scenes.Menu;
+    }
+
+    /// <summary>Saves the level and mission the menu would, then loads the mission scene.</summary>
+    protected static Scenes.MissionScene LoadMission(int level = 1, int mission = 1)
+    {
+        SaveGame.savecurrentlevel(level);
+        SaveGame.savecurrentmiss(mission);
+        EngineHost.LoadScene(1);
+        EngineHost.RunFrames(2);
+        return Scenes.Level;
+    }
+
+    protected static void ClickAt(Vector3 world)
+    {
+        Input.mousePosition = Camera.main.WorldToScreenPoint(world);
+        Input.Click("Fire1");
+        EngineHost.Step();
+    }
+
+    protected static bool Logged(string text) => Debug.Messages.Any(m => m.Contains(text));
+}
