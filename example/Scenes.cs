@@ -130,7 +130,7 @@ public static partial class Scenes
         m.EffectsSlider = effects.AddComponent<Slider>();
         m.EffectsSlider.value = 1;
         m.SliderPercent = Txt("EffectsPercent", ui);
-        m.SliderPercent.gameObject.AddComponent<ShowSliderValue>();
+        m.EffectsSlider.onValueChanged.AddListener(m.SliderPercent.gameObject.AddComponent<ShowSliderValue>().UpdateLabel);
         m.EffectsAudio = Src(Go("ButtonAudio", ui), Clip("click"));
         m.EffectsAudio.gameObject.AddComponent<VolumeHandler>();
 
