@@ -24,9 +24,10 @@ public abstract class GameTest : IDisposable
         return Scenes.Menu;
     }
 
-    /// <summary>Saves the level and mission the menu would, then loads the mission scene.</summary>
+    /// <summary>Launches the menu, saves the level and mission it would, then loads the mission scene.</summary>
     protected static Scenes.MissionScene LoadMission(int level = 1, int mission = 1)
     {
+        if (EngineHost.CurrentScene != 0) LoadMenu();
         SaveGame.savecurrentlevel(level);
         SaveGame.savecurrentmiss(mission);
         EngineHost.LoadScene(1);
