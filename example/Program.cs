@@ -1,7 +1,6 @@
 // The host: plays through the game on the engine stand-in and prints what the game shows.
 //   dotnet run --project example               main menu, a story mission to its result, back to the menu
 //   dotnet run --project example -- railgun    the railgun turret demo
-//   dotnet run --project example -- tanks      the tanks demo
 using System;
 using System.IO;
 using System.Linq;
@@ -18,7 +17,6 @@ public static class Program
         Scenes.RegisterAll();
         string mode = args.FirstOrDefault() ?? "game";
         if (mode == "railgun") RailgunDemo();
-        else if (mode == "tanks") TanksDemo();
         else Game();
         foreach (var e in EngineHost.Exceptions.Take(5)) Console.WriteLine("script error: " + e);
         return EngineHost.Exceptions.Count == 0 ? 0 : 1;
@@ -31,12 +29,8 @@ public static class Program
         EngineHost.LoadScene(0);
         EngineHost.RunFrames(2);
         var m = Scenes.Menu;
-        Say("== Main menu (first launch)");
+        Say("== Main menu");
         Say($"quality: {m.ScreenQuality.QualityText[0].text}, resolution: {m.ScreenQuality.ResolutionText[1].text}");
-        Say($"levels shown: {string.Join(",", Enumerable.Range(1, 6).Where(i => m.LevelButtons[i].activeSelf))}");
-        m.Sound.checkfirstrun();
-        Say($"first-run panel shown: {m.FirstRunPanel.activeSelf}");
-
         m.Canvas.ChangePanel(1);
         m.Canvas.ChangePanel(2);
         Say($"story page: {m.Page3.activeSelf}, {m.GameTypeText.text}, {m.LevelText.text}");
@@ -46,20 +40,6 @@ public static class Program
         EngineHost.RunFrames(1);
         m.Canvas.missionselect(1);
         Say($"{m.LevelText.text} / mission 1: {m.DetailsText.text}");
-        Say($"missions shown: {m.MissionButtons.Count(b => b.activeSelf)}");
-
-        m.Stats.Click(1);
-        Say($"progress: completion {m.Stats.Complition.text}, levels {m.Stats.LevelsUnlockedValue.text}, missions {m.Stats.MissionsunlockedValue.text}, kills {m.Stats.totalKillsValue.text}");
-        m.Stats.Click(3);
-
-        m.Canvas.Showstore();
-        EngineHost.RunFrames(2);
-        Say($"== Upgrade shop: coins {m.UpgradeShop.CurrentRupeeText.text}, health cost {m.UpgradeShop.UpgradesCurrentCost[0].text}, next {m.UpgradeShop.NextUpgrade[0].text}");
-        Debug.unityLogger.logEnabled = true;
-        m.UpgradeShop.Upgrade("Health");
-        Say($"upgrade health: {m.UpgradeShop.CurrentRupeeText2.text}; billing said: {Debug.Messages.LastOrDefault(s => s.StartsWith("OnPurchaseFailed")) }");
-        m.UpgradeShop.Hidestore();
-
         m.Canvas.LoadMission();
         EngineHost.RunFrames(3);
         Mission();
@@ -69,12 +49,7 @@ public static class Program
     {
         var s = Scenes.Level;
         Say($"== Mission scene {EngineHost.CurrentScene}: level {SaveGame.loadcurrentlevel()}, mission {SaveGame.loadcurrentmiss()}");
-        Say($"objective: {s.Multiple.TextFieldObjectivesTitleHud[0].text}; health {s.HealthText.text}; coins {s.CoinsText.text}; ammo {s.AmmoTexts[0].text}");
-        EngineHost.RunSeconds(2.5f);
-        Say($"dialogue: {s.Dialogues.DialogueText.text}");
-        for (int i = 0; i < 3; i++) s.Dialogues.NextDialogue();
-        Say($"dialogue closed with: {s.Dialogues.DialogueText.text}; panel shown: {s.DialogSystem.activeSelf}");
-
+        Say($"objective: {s.Multiple.TextFieldObjectivesTitleHud[0].text}; health {s.HealthText.text}; coins {s.CoinsText.text}");
         float t = 0;
         while (s.Manager.TotalkilledinThisMission < 3 && t < 120 && s.Health.currentHealth > 0)
         {
@@ -120,23 +95,4 @@ public static class Program
     }
 
     static System.Collections.Generic.IEnumerable<string> EngineHost_Names() => UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.name);
-
-    static void TanksDemo()
-    {
-        EngineHost.LoadScene(3);
-        var k = Scenes.Tanks;
-        Input.SetAxis("Vertical1", 1);
-        EngineHost.RunSeconds(1f);
-        Input.SetAxis("Vertical1", 0);
-        Input.Press("Fire1");
-        EngineHost.RunSeconds(0.3f);
-        Input.Release("Fire1");
-        EngineHost.Step();
-        var shell = UnityEngine.Object.FindObjectsOfType<Rigidbody>().FirstOrDefault(b => b.name.StartsWith("Shell"));
-        Say($"== Tanks demo: tank at {k.Tank.transform.position}, shell speed {shell?.velocity.magnitude:0.0}");
-        k.Health.TakeDamage(40);
-        Say($"health slider {k.HealthSlider.value}, fill {k.Fill.color}");
-        k.Health.TakeDamage(70);
-        Say($"tank active: {k.Tank.activeSelf}");
-    }
 }
