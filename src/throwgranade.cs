@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sends the grenade shell it sits on toward a target at throwSpeed.
+/// Sends the grenade shell it sits on toward a target at throwSpeed, level with the point it is
+/// thrown from.
 /// </summary>
 public class throwgranade : MonoBehaviour
 {
@@ -14,7 +15,7 @@ public class throwgranade : MonoBehaviour
         // With no target the grenade flies straight ahead.
         if (target != null)
         {
-            transform.LookAt(target);
+            transform.LookAt(new Vector3(target.position.x, transform.position.y, target.position.z));
         }
         body.velocity = transform.forward * throwSpeed;
     }
