@@ -290,7 +290,7 @@ public static partial class Scenes
         var dm = s.Dialogues = ds.AddComponent<DialogueManager>();
         dm.DialogueText = Txt("DialogueText", ds.transform);
         dm.DialogueImage = Go("DialogueImage", ds.transform, true, typeof(RectTransform)).AddComponent<Image>();
-        dm.DialogueAudio = Src(ds); dm.CameraToMove = cam.transform;
+        dm.DialogueAudio = Src(ds); dm.CameraToMove = Go("DialogueCamera").transform;
         dm.Dialogues = new string[10]; dm.audioDialogues = new AudioClip[10]; dm.Sprites = new Sprite[10]; dm.Spriteindex = new int[10];
         dm.Camera_Transforms = new Transform[10]; dm.Index_Camera_Transforms = new int[10];
         var intro = s.IntroDialogues = Go("IntroDialogues", ht, false);
@@ -440,7 +440,7 @@ public static partial class Scenes
         s.TutoMarkers = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            var mk = s.TutoMarkers[i] = Go("TutorialObjective" + (i + 1), new Vector3(0, 0, 6 + 6 * i));
+            var mk = s.TutoMarkers[i] = Go("TutorialObjective" + (i + 1), new Vector3(0, 0, 12 + 6 * i));
             Collider<SphereCollider>(mk, true, 1f);
             mk.AddComponent<hidenoti>();
             if (i > 0) mk.SetActive(false);

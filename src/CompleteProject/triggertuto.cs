@@ -99,10 +99,10 @@ namespace CompleteProject {
         // Update is called once per frame
         void Update()
         {
-            // Destroyed Unity objects compare equal to null, so this fires once all three enemies
-            // are gone. The checks run in sequence, so if the next goal already holds, a step can
-            // advance twice in one frame.
-            if (currentobjective == 1 && (Enemy[0]==null && Enemy[1] == null && Enemy[2] == null))
+            // Fires once all three enemies are gone: destroyed, or killed and put away by
+            // EnemyHealth. The checks run in sequence, so if the next goal already holds, a step
+            // can advance twice in one frame.
+            if (currentobjective == 1 && (Gone(Enemy[0]) && Gone(Enemy[1]) && Gone(Enemy[2])))
             {
                 details.text = "Oh So you have learned How to Kill , Ok Take a look At your bullets , Goto next objective to continue ";
                 noti.SetTrigger("showmsg");
@@ -127,6 +127,11 @@ namespace CompleteProject {
             }
 
 
+        }
+
+        bool Gone(GameObject enemy)
+        {
+            return enemy == null || (!enemy.activeSelf && enemy.GetComponent<EnemyHealth>().alreadyspawned);
         }
 
         private void OnTriggerEnter(Collider other)
