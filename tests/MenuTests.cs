@@ -103,6 +103,7 @@ public class MenuTests : GameTest
         m.MenuPlayer.transform.position = m.MissionMarker.transform.position;
         EngineHost.RunFrames(3);
         Assert.Equal(m.LevelTexts.Level1[2], m.DetailsText.text);
+        Assert.Equal(("Mission 2", 2f), (m.MissionMarker.MissionName.text, m.MissionMarker.DifficultySlider.value));
         m.MenuPlayer.transform.position = m.TriggerMarker.transform.position;
         EngineHost.RunFrames(3);
         Assert.Equal(m.LevelTexts.Level1[3], m.DetailsText.text);

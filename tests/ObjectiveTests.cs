@@ -49,6 +49,10 @@ public class ObjectiveTests : GameTest
         EngineHost.Step();
         Assert.Equal(new[] { false, true, true, false }, s.Multiple.stateMultipleobjectives);
         Assert.Contains(s.LowNoti.text, new[] { "Boss down", "Area clear" });
+        var popup = s.AnimateText.transform.Cast<Transform>().First(t => t.name == "MainPopup(Clone)");
+        Assert.Equal(s.AnimateText.text, popup.GetComponent<UnityEngine.UI.Text>().text);
+        EngineHost.RunSeconds(2.1f);
+        Assert.True(popup == null);
         s.Manager.AddEnemykills(); s.Manager.AddEnemykills();
         EngineHost.Step();
         Assert.True(s.Multiple.stateMultipleobjectives[0] && !s.Multiple.stateMultipleobjectives[3]);
