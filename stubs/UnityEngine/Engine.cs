@@ -214,7 +214,6 @@ namespace UnityEngine
         internal static void AddTimer(MonoBehaviour mb, string method, float delay, float repeat) =>
             timers.Add(new Timer { owner = mb, method = method, due = Time.time + delay, repeat = repeat });
         internal static void CancelTimers(MonoBehaviour mb, string method) => timers.RemoveAll(t => t.owner == mb && (method == null || t.method == method));
-        internal static bool HasTimer(MonoBehaviour mb, string method) => timers.Any(t => t.owner == mb && t.method == method);
 
         static void RunTimers()
         {
@@ -236,8 +235,6 @@ namespace UnityEngine
             Advance(r);
             return new Coroutine { routine = r };
         }
-
-        internal static void StopRoutines(MonoBehaviour mb) => routines.RemoveAll(r => r.owner == mb);
 
         static void Advance(Routine r)
         {

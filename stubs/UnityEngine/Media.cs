@@ -13,7 +13,6 @@ namespace UnityEngine.AI
         Vector3 dest;
         bool hasDest;
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120;
         public float stoppingDistance { get; set; }
         public bool isStopped { get; set; }
         public bool updateRotation { get; set; } = true;
@@ -24,8 +23,6 @@ namespace UnityEngine.AI
         public float remainingDistance => hasDest ? Vector3.Distance(Flat(transform.position), Flat(dest)) : 0;
         [Obsolete] public void Stop() => isStopped = true;
         [Obsolete] public void Resume() => isStopped = false;
-        public void ResetPath() => hasDest = false;
-        public void Warp(Vector3 p) { transform.position = p; hasDest = false; }
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 
         internal void Move(float dt)
@@ -59,7 +56,6 @@ namespace UnityEngine
         public void SetBool(string name, bool v) => parameters[name] = v;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float v) => parameters[name] = v;
-        public void SetInteger(string name, int v) => parameters[name] = v;
         string state;
         int stateActivation;
 
@@ -74,7 +70,6 @@ namespace UnityEngine
             foreach (var e in events.Where(e => e.trigger == name))
                 gameObject.AddComponent<AnimationEventRelay>().Fire(e.message, e.delay);
         }
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public void Play(string state, int layer, float normalizedTime) { History.Add(state); NormalizedTime = normalizedTime; }
         public void Play(string state) => Play(state, 0, 0);
         /// <summary>Stand-in only: where the last Play started.</summary>
@@ -138,14 +133,12 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1;
     }
 
     public class LineRenderer : Renderer
     {
         readonly Vector3[] points = new Vector3[2];
         public void SetPosition(int index, Vector3 p) => points[index] = p;
-        public Vector3 GetPosition(int index) => points[index];
     }
 
     public class ParticleSystem : Component

@@ -8,14 +8,10 @@ public class MobileNativeRateUs
 {
     /// <summary>Stand-in only: what the next rate dialog answers.</summary>
     public static MNDialogResult NextResult = MNDialogResult.CLOSED;
-    public string Title { get; }
-    public string Message { get; }
-    public string AppleId { get; private set; }
-    public string AndroidAppUrl { get; private set; }
     public event Action<MNDialogResult> OnComplete;
-    public MobileNativeRateUs(string title, string message) { Title = title; Message = message; }
-    public void SetAppleId(string id) => AppleId = id;
-    public void SetAndroidAppUrl(string url) => AndroidAppUrl = url;
+    public MobileNativeRateUs(string title, string message) { }
+    public void SetAppleId(string id) { }
+    public void SetAndroidAppUrl(string url) { }
     public void Start() => OnComplete?.Invoke(NextResult);
 }
 

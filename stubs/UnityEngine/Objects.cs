@@ -8,14 +8,12 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum Space { World, Self }
-    public enum HideFlags { None = 0 }
 
     public class Object
     {
         internal bool destroyed;
         string objName = "";
         public virtual string name { get => objName; set => objName = value; }
-        public HideFlags hideFlags { get; set; }
 
         static bool IsNull(Object o) => o is null || o.destroyed;
         public static bool operator ==(Object a, Object b)
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => EngineHost.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => EngineHost.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
-        public static void DontDestroyOnLoad(Object obj) { }
         public static T FindObjectOfType<T>() where T : Object => EngineHost.FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.FindObjectsOfType<T>().ToArray();
     }
@@ -142,8 +138,6 @@ namespace UnityEngine
         /// <summary>Active scene objects only, as in Unity.</summary>
         public static GameObject Find(string name) => EngineHost.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => EngineHost.SceneObjects().FirstOrDefault(g => g.tagField == tag && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.SceneObjects().Where(g => g.tagField == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -190,9 +184,7 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddTimer(this, methodName, time, repeatRate);
         public void CancelInvoke() => EngineHost.CancelTimers(this, null);
         public void CancelInvoke(string methodName) => EngineHost.CancelTimers(this, methodName);
-        public bool IsInvoking(string methodName) => EngineHost.HasTimer(this, methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartRoutine(this, routine);
-        public void StopAllCoroutines() => EngineHost.StopRoutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -250,7 +242,6 @@ namespace UnityEngine
             set => localRot = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
@@ -295,7 +286,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
         /// <summary>Centred on the pivot, sized by sizeDelta.</summary>
         public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
     }

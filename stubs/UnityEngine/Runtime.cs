@@ -44,7 +44,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode k) => down.Contains(k.ToString());
         public static bool GetKey(KeyCode k) => held.Contains(k.ToString());
         public static bool GetMouseButtonDown(int i) => down.Contains("Mouse" + i);
-        public static bool GetMouseButton(int i) => held.Contains("Mouse" + i);
         public static float GetAxis(string a) => axes.TryGetValue(a, out var v) ? v : 0;
 
         internal static void EndFrame()
@@ -59,7 +58,6 @@ namespace UnityEngine
     public struct Resolution
     {
         public int width, height;
-        public int refreshRate;
         public override string ToString() => width + " x " + height;
     }
 
@@ -67,10 +65,9 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static bool fullScreen { get; set; }
         public static Resolution[] resolutions { get; set; } = { new Resolution { width = 1920, height = 1080 } };
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-        internal static void Reset() { width = 1920; height = 1080; fullScreen = false; resolutions = new[] { new Resolution { width = 1920, height = 1080 } }; }
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
+        internal static void Reset() { width = 1920; height = 1080; resolutions = new[] { new Resolution { width = 1920, height = 1080 } }; }
     }
 
     public static class QualitySettings
@@ -94,7 +91,6 @@ namespace UnityEngine
         public static void Quit() => QuitRequested = true;
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(int index) => EngineHost.RequestScene(index);
-        public static int loadedLevel => EngineHost.CurrentScene;
         internal static void Reset() { QuitRequested = false; platform = RuntimePlatform.LinuxPlayer; }
     }
 
@@ -111,7 +107,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) { values.Remove(key); Write(); }
         public static void DeleteAll() { values.Clear(); Write(); }
         public static void Save() => Write();
 
@@ -157,7 +152,6 @@ namespace UnityEngine
         public static ILogger logger => log;
         public static ILogger unityLogger => log;
         public static void Log(object message) => Write(message);
-        public static void LogWarning(object message) => Write(message);
         public static void LogError(object message) => Write(message);
         static void Write(object message)
         {
@@ -202,11 +196,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public int buildIndex; }
-
     public static class SceneManager
     {
         public static void LoadScene(int buildIndex) => EngineHost.RequestScene(buildIndex);
-        public static Scene GetActiveScene() => new Scene { buildIndex = EngineHost.CurrentScene };
     }
 }

@@ -35,14 +35,6 @@ namespace UnityEngine.Events
         public void Invoke(T value) { foreach (var l in listeners.ToList()) l(value); }
     }
 
-    [Serializable]
-    public class UnityEvent
-    {
-        List<Action> listeners = new List<Action>();
-        public void AddListener(Action call) => listeners.Add(call);
-        public void RemoveListener(Action call) => listeners.Remove(call);
-        public void Invoke() { foreach (var l in listeners.ToList()) l(); }
-    }
 }
 
 namespace UnityEngine.UI
@@ -63,7 +55,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1;
     }
 
     public class Slider : Behaviour
@@ -71,7 +62,6 @@ namespace UnityEngine.UI
         float valueField;
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
-        public Image fillRect { get; set; }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public float value
         {
@@ -87,10 +77,6 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : Events.UnityEvent<float> { }
     }
 
-    public class Button : Behaviour
-    {
-        public Events.UnityEvent onClick { get; set; } = new Events.UnityEvent();
-    }
 }
 
 namespace UnityEngine.EventSystems
