@@ -54,6 +54,22 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void APlayerWalkingIntoAPatrollingEnemyFromBehindAlertsIt()
+    {
+        var s = Quiet();
+        s.Player.transform.position = new Vector3(0, 0, -60);
+        var ai = Place(s.Enemies.ListenemyWalk[0], new Vector3(0, 0, 10), 0).GetComponent<StatePatternEnemy>();
+        ai.GetComponent<NavMeshAgent>().enabled = false;
+        ai.AlertDistacne = 0;
+        EngineHost.RunFrames(2);
+        Assert.Same(ai.patrolState, ai.currentState);
+        s.Player.transform.position = new Vector3(0, 0, 8.5f);
+        EngineHost.RunFrames(2);
+        Assert.Same(ai.alertState, ai.currentState);
+        Assert.Equal(1, ai.sourceEnemyConcious.PlayCount);
+    }
+
+    [Fact]
     public void AChasingEnemyAlertsTheOthersNearIt()
     {
         var s = Quiet();
@@ -102,7 +118,6 @@ public class EnemyTests : GameTest
             a.AddComponent<global::EnemyMovement>();
             var b = Instantiate(s.EnemyPrefab);
             b.transform.position = new Vector3(-20, 0, 0);
-            b.GetComponent<StatePatternEnemy>().enabled = false;
             project = b.GetComponent<NavMeshAgent>();
             health = b.GetComponent<EnemyHealth>();
             b.AddComponent<CompleteProject.EnemyMovement>();

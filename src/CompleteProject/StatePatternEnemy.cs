@@ -238,7 +238,8 @@ namespace CompleteProject
 
             }
 
-
+            // The current state handles its own contacts, e.g. patrol turns to alert on the player.
+            currentState.OnTriggerEnter(other);
         }
 
 		/// <summary>
