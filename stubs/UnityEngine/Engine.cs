@@ -145,7 +145,8 @@ namespace UnityEngine
             foreach (var g in go.SelfAndDescendants().ToList())
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())
                     if (mb.enableSent) { mb.enableSent = false; Call(mb, "OnDisable"); }
-            routines.RemoveAll(r => r.owner.gameObject.SelfAndDescendants().Contains(go) || go.SelfAndDescendants().Contains(r.owner.gameObject));
+            var asleep = go.SelfAndDescendants().ToList();
+            routines.RemoveAll(r => asleep.Contains(r.owner.gameObject));
         }
 
         internal static void ComponentAdded(Component c)
