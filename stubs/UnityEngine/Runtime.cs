@@ -145,9 +145,8 @@ namespace UnityEngine
     {
         class Logger : ILogger { public bool logEnabled { get; set; } = true; }
         static readonly Logger log = new Logger();
-        /// <summary>Stand-in only: what was logged while logging was on; Echo also prints it.</summary>
+        /// <summary>Stand-in only: what was logged while logging was on.</summary>
         public static readonly List<string> Messages = new List<string>();
-        public static bool Echo { get; set; }
         [Obsolete("Use Debug.unityLogger")]
         public static ILogger logger => log;
         public static ILogger unityLogger => log;
@@ -159,9 +158,8 @@ namespace UnityEngine
             string s = message?.ToString() ?? "Null";
             if (Messages.Count > 5000) Messages.RemoveRange(0, 2500);
             Messages.Add(s);
-            if (Echo) Console.WriteLine("  [log] " + s);
         }
-        internal static void Reset() { log.logEnabled = true; Messages.Clear(); Echo = false; }
+        internal static void Reset() { log.logEnabled = true; Messages.Clear(); }
     }
 
     public struct LayerMask
