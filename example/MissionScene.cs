@@ -321,8 +321,7 @@ public static partial class Scenes
     static GameObject ShellPrefab(string name, bool grenade)
     {
         var g = Go(name);
-        var body = g.AddComponent<Rigidbody>();
-        body.useGravity = false;
+        g.AddComponent<Rigidbody>();
         Collider<SphereCollider>(g, true, 0.3f);
         var boom = Go(name + "Explosion", g.transform);
         var shell = g.AddComponent<ShellExplosionPlayer>();

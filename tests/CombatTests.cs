@@ -9,8 +9,7 @@ public class CombatTests : GameTest
     /// <summary>A mission with the spawn timer stopped, and one pooled enemy placed by the test.</summary>
     static (Scenes.MissionScene s, GameObject enemy) MissionWithEnemy(Vector3 at, bool shooter = false)
     {
-        var s = LoadMission();
-        s.Enemies.CancelInvoke();
+        var s = QuietMission();
         var enemy = (shooter ? s.Enemies.ListenemyShoot : s.Enemies.ListenemyWalk)[0];
         enemy.transform.position = at;
         enemy.SetActive(true);

@@ -6,13 +6,7 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-    static Scenes.MissionScene Quiet()
-    {
-        var s = LoadMission();
-        s.Enemies.CancelInvoke();
-        s.Health.Immortal = true;
-        return s;
-    }
+    static Scenes.MissionScene Quiet() => QuietMission(immortal: true);
 
     static GameObject Place(GameObject enemy, Vector3 at, float facing = 0)
     {

@@ -35,6 +35,15 @@ public abstract class GameTest : IDisposable
         return Scenes.Level;
     }
 
+    /// <summary>A mission with the spawn timer stopped, so a test places its own enemies.</summary>
+    protected static Scenes.MissionScene QuietMission(int level = 1, int mission = 1, bool immortal = false)
+    {
+        var s = LoadMission(level, mission);
+        s.Enemies.CancelInvoke();
+        s.Health.Immortal = immortal;
+        return s;
+    }
+
     protected static void ClickAt(Vector3 world)
     {
         Input.mousePosition = Camera.main.WorldToScreenPoint(world);

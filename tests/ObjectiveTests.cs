@@ -7,13 +7,7 @@ using Xunit;
 
 public class ObjectiveTests : GameTest
 {
-    static Scenes.MissionScene Quiet(int level = 1, int mission = 1)
-    {
-        var s = LoadMission(level, mission);
-        s.Enemies.CancelInvoke();
-        s.Health.Immortal = true;
-        return s;
-    }
+    static Scenes.MissionScene Quiet(int level = 1, int mission = 1) => QuietMission(level, mission, immortal: true);
 
     static T Add<T>(string name, Action<T> set, Vector3? at = null) where T : Component
     {

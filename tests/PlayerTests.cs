@@ -5,12 +5,7 @@ using Xunit;
 
 public class PlayerTests : GameTest
 {
-    static Scenes.MissionScene Quiet()
-    {
-        var s = LoadMission();
-        s.Enemies.CancelInvoke();
-        return s;
-    }
+    static Scenes.MissionScene Quiet() => QuietMission();
 
     static void Die(Scenes.MissionScene s)
     {

@@ -27,7 +27,7 @@ namespace UnityEngine
         public static int CurrentScene { get; private set; } = -1;
 
         class Timer { public MonoBehaviour owner; public string method; public float due, repeat; }
-        internal class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public float resumeAt; public int resumeFrame; }
+        class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public float resumeAt; public int resumeFrame; }
 
         // ---- host API ----
         public static void RegisterScene(int buildIndex, Action build) => builders[buildIndex] = build;
@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             scene.Clear(); timers.Clear(); routines.Clear(); destroys.Clear(); builders.Clear();
             Exceptions.Clear(); pendingScene = null; building = 0; fixedAccumulator = 0; CurrentScene = -1;
-            Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); Physics.Reset(); Camera.Reset();
+            Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); Physics.Reset();
             EventSystems.EventSystem.current = new EventSystems.EventSystem();
             GUI.Reset(); Debug.Reset(); AudioSource.PlayedAtPoint.Clear(); PlayerPrefs.Reset(); QualitySettings.Reset(); Terrain.activeTerrain = null;
             Advertisements.Advertisement.Reset(); Purchasing.UnityPurchasing.Reset(); MobileNativeRateUs.NextResult = MNDialogResult.CLOSED;
@@ -167,8 +167,6 @@ namespace UnityEngine
             else if (!now && wasActiveInHierarchy) Sleep(go);
         }
 
-        internal static void ParentChanged(GameObject go, bool wasActive) => ActiveChanged(go, wasActive);
-
         internal static void EnabledChanged(Behaviour b)
         {
             if (building > 0 || b.gameObject.isPrefab || !(b is MonoBehaviour mb) || !mb.gameObject.activeInHierarchy) return;
@@ -234,7 +232,7 @@ namespace UnityEngine
             r.stack.Push(e);
             routines.Add(r);
             Advance(r);
-            return new Coroutine { routine = r };
+            return new Coroutine();
         }
 
         static void Advance(Routine r)

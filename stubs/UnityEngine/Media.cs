@@ -89,7 +89,6 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60;
         public static Camera main => EngineHost.Components<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.CompareTag("MainCamera"));
-        internal static void Reset() { }
 
         public Ray ScreenPointToRay(Vector3 p)
         {

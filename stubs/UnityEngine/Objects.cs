@@ -37,7 +37,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => EngineHost.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => EngineHost.Destroy(obj, t);
-        public static T FindObjectOfType<T>() where T : Object => EngineHost.FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.FindObjectsOfType<T>().ToArray();
     }
 
@@ -99,7 +98,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-        public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -112,8 +110,6 @@ namespace UnityEngine
             }
             return default;
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            SelfAndDescendants().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         public T GetComponentInParent<T>()
         {
@@ -149,10 +145,8 @@ namespace UnityEngine
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string method) => gameObject.SendMessage(method);
     }
@@ -168,7 +162,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledField && gameObject.activeInHierarchy;
     }
 
-    public class Coroutine { internal EngineHost.Routine routine; }
+    public class Coroutine { }
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
     {
@@ -206,7 +200,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => parentField; set => SetParent(value, true); }
-        public Transform root => parentField == null ? this : parentField.root;
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -216,7 +209,7 @@ namespace UnityEngine
             parentField = p;
             p?.children.Add(this);
             if (worldPositionStays) { position = pos; rotation = rot; }
-            EngineHost.ParentChanged(gameObject, wasActive);
+            EngineHost.ActiveChanged(gameObject, wasActive);
         }
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
@@ -257,7 +250,6 @@ namespace UnityEngine
             var v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public void Translate(Vector3 t) => Translate(t, Space.Self);
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);

@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool enabled { get => enabledField; set => enabledField = value; }
         public bool isTrigger { get; set; }
         public Vector3 center { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         internal Vector3 WorldCenter => transform.position + transform.rotation * Scaled(center);
         internal Vector3 Scaled(Vector3 v) { var s = transform.lossyScale; return new Vector3(v.x * s.x, v.y * s.y, v.z * s.z); }
         internal float MaxScale { get { var s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
@@ -50,7 +49,6 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;
@@ -63,7 +61,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public static class Physics
