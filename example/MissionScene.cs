@@ -35,6 +35,7 @@ public static partial class Scenes
         public triggertuto Tuto;
         public showmainmasg TutoMessage;
         public GameObject[] TutoEnemies, TutoBullets, TutoMarkers;
+        public ScreenQuality Quality;
     }
     public static MissionScene Level;
 
@@ -179,7 +180,7 @@ public static partial class Scenes
         s.EnemyPrefab = EnemyPrefab("EnemyWalker", false, s);
         s.ShooterPrefab = EnemyPrefab("EnemyShooter", true, s);
         enemies.enemyWalk = new[] { s.EnemyPrefab }; enemies.enemyRun = new[] { s.EnemyPrefab }; enemies.enemyShoot = new[] { s.ShooterPrefab };
-        enemies.SpawnLimitWalk = 5; enemies.SpawnLimitRun = 3; enemies.SpawnLimitShoot = 3;
+        enemies.SpawnLimitWalk = 5; enemies.SpawnLimitRun = 3; enemies.SpawnLimitShoot = 3; enemies.willGrow = true;
         enemies.enemywalkcheck = true; enemies.enemyRuncheck = true; enemies.enemyShootcheck = true;
         enemies.autoSpawn = !s.Tutorial && !s.Survival; enemies.spawnTime = 3; enemies.Level = 1;
 
@@ -198,7 +199,6 @@ public static partial class Scenes
         multi.LowNotiPane = Go("LowNotiPane", ot);
         multi.LownotiContinueButton = Go("LowNotiContinue", ot);
         multi.LowNotiDetailsText = s.LowNoti = Txt("LowNotiDetails", ot);
-        multi.LowNotiAnimateText = Txt("LowNotiAnimate", ot);
         multi.MissionCompleteAudioSource = Src(obj); multi.MissionCompleteAudioClip = Clip("mission complete");
         multi.title_Text_BonusObj = Txt("BonusTitle", ot); multi.details_Text_BonusObj = Txt("BonusDetails", ot); multi.Extra_Info_BonusObj = Txt("BonusExtra", ot);
         multi.BonusObjectives = Enumerable.Range(0, 4).Select(i => new ObjectiveMultiple.BonusObjectivesList()).ToArray();
@@ -233,7 +233,7 @@ public static partial class Scenes
 
         // ---- pause, store, rebirth and result screens ----
         var mc = s.MenuCanvas = Go("MenuCanvas", null, true, typeof(RectTransform));
-        mc.AddComponent<Canvas>();
+        mc.AddComponent<Canvas>().enabled = false;
         var pause = s.Pause = mc.AddComponent<PauseManager>();
         pause.PausePanel = s.PausePanel = Go("PausePanel", mc.transform, false);
         pause.MissionPanel = s.MissionPanel = Go("MissionPanel", mc.transform, false);
@@ -244,15 +244,20 @@ public static partial class Scenes
         Go("RebirthButton", s.RebirthPanel.transform);
         pause.Rebirthpanel = s.RebirthPanel;
         pause.qUALITYpANEL = s.QualityPanel = Go("QualityPanel", mc.transform, false);
+        var q = s.Quality = s.QualityPanel.AddComponent<ScreenQuality>();
+        q.inGame = true;
+        q.QualitySlider = Sld("QualitySlider", s.QualityPanel.transform); q.QualityText = Txts("QualityText", s.QualityPanel.transform, 2);
+        q.ResolutionSlider = Sld("ResolutionSlider", s.QualityPanel.transform); q.ResolutionText = Txts("ResolutionText", s.QualityPanel.transform, 2);
+        q.ApplyButton = Gos("Apply", s.QualityPanel.transform, 2);
         s.ShopButton = Go("Shop_Button", ht);
 
         var animText = Go("AnimateText", ht, true, typeof(RectTransform));
-        s.AnimateText = animText.AddComponent<Text>();
+        s.AnimateText = multi.LowNotiAnimateText = animText.AddComponent<Text>();
         var animator = animText.AddComponent<AnimateTexts>();
         animator.m_Shell = PopupPrefab("Popup"); animator.MainAnimator = PopupPrefab("MainPopup"); animator.m_FireTransform = animText.transform;
 
         var shop = s.Shop = Go("Shop_Updated", mc.transform);
-        shop.AddComponent<Animator>();
+        shop.AddComponent<Animator>().AddEvent("Hide", 0.5f, "EnableDisableCanvas");
         shop.AddComponent<Purchaser>();
         shop.AddComponent<Khariddari>();
         var store = s.Store = shop.AddComponent<IngameStore>();
@@ -282,7 +287,7 @@ public static partial class Scenes
         var over = Go("GameOverAnimator", ht);
         var overAnim = over.AddComponent<Animator>();
         overAnim.AddEvent("Showobj", 2f, "StartBeginingDialog");
-        overAnim.AddEvent("GameOver", 1f, "UnlockPlayer");
+        overAnim.AddEvent("Showobj", 2f, "UnlockPlayer");
         var go = s.GameOver = over.AddComponent<GameOverManager>();
         go.playerHealth = health;
 
@@ -360,7 +365,7 @@ public static partial class Scenes
         Collider<CapsuleCollider>(e, false, 0.5f).center = new Vector3(0, 1, 0);
         Collider<SphereCollider>(e, true, 1.5f).center = new Vector3(0, 1, 0);
         e.AddComponent<Rigidbody>().isKinematic = true;
-        var eyes = Go("Eyes", e.transform); eyes.transform.localPosition = new Vector3(0, 1.5f, 0.3f);
+        var eyes = Go("Eyes", e.transform); eyes.transform.localPosition = new Vector3(0, 1, 0.3f);
         var flag = Go("Flag", e.transform).AddComponent<MeshRenderer>();
         Go("HitParticles", e.transform).AddComponent<ParticleSystem>();
         var firePoint = Go("FirePoint", e.transform); firePoint.transform.localPosition = new Vector3(0, 1.2f, 0.8f);
@@ -444,6 +449,8 @@ public static partial class Scenes
             mk.AddComponent<hidenoti>();
             if (i > 0) mk.SetActive(false);
         }
+        // Step 3 asks for a score of 200: the 3 tutorial enemies and these 17 give 10 each.
+        s.Enemies.limitSpawnArea0 = new[] { 9, 4, 4 };
         s.Objectives.AddComponent<MeshRenderer>();
         Collider<SphereCollider>(s.Objectives, true, 1f);
         s.Objectives.transform.position = new Vector3(0, 0, 6);

@@ -66,7 +66,7 @@ public static class Program
             ClickAt(s.Extraction.transform.position);
             EngineHost.RunSeconds(8f);
         }
-        Say($"== Result: {s.ResultText.text} score {s.ResultScore.text}, coins earned {s.ResultCoins.text}; result panel {s.MissionPanel.activeSelf}, next-mission button {s.NextMissionButton.activeSelf}");
+        Say($"== Result: {s.ResultText.text} score {s.ResultScore.text}, coins earned {s.ResultCoins.text}; result panel {s.MissionPanel.activeSelf} (canvas {s.MenuCanvas.GetComponent<UnityEngine.UI.Canvas>().enabled}), next-mission button {s.NextMissionButton.activeSelf}");
         Say($"saved: coins {SaveGame.loadtotalRupee()}, level 1 missions {SaveGame.loadmissioncomplete(0)}, next mission {SaveGame.loadcurrentmiss()}, kills {SaveGame.loadstats("TotalKills")}");
         s.Manager.mainmenu();
         EngineHost.RunFrames(2);

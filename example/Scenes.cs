@@ -145,7 +145,7 @@ public static partial class Scenes
         m.MainMenuImages = Gos("MenuImage", mm.transform, 2);
         m.LevelButtons = Gos("Level_", m.Page3.transform, 7);
         m.MissionButtons = Gos("Mission_", m.Missions.transform, 16);
-        m.SurvivalButtons = Gos("SurvivalMission_", m.Missions.transform, 16);
+        m.SurvivalButtons = Gos("SurvivalMission_", m.Missions.transform, 16, false);
         m.Containers = Gos("Container", m.Page3.transform, 3);
         m.GameTypeText = Txt("GameTypeText", mm.transform);
         m.LevelText = Txt("LevelText", mm.transform);
@@ -223,7 +223,8 @@ public static partial class Scenes
         m.Sound.firstrun = m.FirstRunPanel;
         m.Sound.cheat = m.CheatText;
 
-        // The 3D menu island: walking into a marker picks its mission.
+        // The 3D menu island: walking into a marker picks its mission (the twin-controller menu has none).
+        if (useCanvasChanger2) return m;
         m.MenuPlayer = Go("MenuPlayer", new Vector3(0, 0, -20));
         m.MenuPlayer.tag = "Player";
         Collider<SphereCollider>(m.MenuPlayer, false, 0.5f);

@@ -152,13 +152,20 @@ public class CombatTests : GameTest
     public void PoolGrowsOnlyWhenAllowed()
     {
         var s = LoadMission();
+        s.Health.Immortal = true;
         var em = s.Enemies;
+        // The scene's pools grow: an area-5 zone spawns its five walkers with all six pooled ones up.
         foreach (var e in em.ListenemyWalk) e.SetActive(true);
+        em.changeobjective(5, 1);
+        EngineHost.RunSeconds(15.5f);
+        Assert.Equal(0, em.SpawnLimitWalk);
+        Assert.Equal(11, em.ListenemyWalk.Count(e => e.activeSelf));
+
+        em.willGrow = false;
         Assert.Null(em.Getenemywalk());
         em.willGrow = true;
-        var grown = em.Getenemywalk();
-        Assert.False(grown.activeSelf);
-        Assert.Equal(7, em.ListenemyWalk.Count);
+        Assert.False(em.Getenemywalk().activeSelf);
+        Assert.Equal(12, em.ListenemyWalk.Count);
     }
 
     [Fact]

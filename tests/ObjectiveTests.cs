@@ -43,9 +43,10 @@ public class ObjectiveTests : GameTest
         EngineHost.Step();
         Assert.Equal(new[] { false, true, true, false }, s.Multiple.stateMultipleobjectives);
         Assert.Contains(s.LowNoti.text, new[] { "Boss down", "Area clear" });
+        EngineHost.Step();
         var popup = s.AnimateText.transform.Cast<Transform>().First(t => t.name == "MainPopup(Clone)");
-        Assert.Equal(s.AnimateText.text, popup.GetComponent<UnityEngine.UI.Text>().text);
-        EngineHost.RunSeconds(2.1f);
+        Assert.Equal(s.LowNoti.text, popup.GetComponent<UnityEngine.UI.Text>().text);
+        EngineHost.RunSeconds(2f);
         Assert.True(popup == null);
         s.Manager.AddEnemykills(); s.Manager.AddEnemykills();
         EngineHost.Step();
@@ -183,7 +184,7 @@ public class ObjectiveTests : GameTest
         Walk(s, s.Extraction.transform);
         Assert.Equal(("Mission Complete ", "250", "354"), (s.ResultText.text, s.ResultScore.text, s.ResultCoins.text));
         Assert.Equal("Failed", s.Multiple.TextFieldObjectiveStatFinal[0].text);
-        Assert.True(s.MissionPanel.activeSelf && s.NextMissionButton.activeSelf);
+        Assert.True(s.MissionPanel.activeSelf && s.NextMissionButton.activeSelf && s.MenuCanvas.GetComponent<UnityEngine.UI.Canvas>().enabled);
         Assert.Equal((coins + 354, 1, 2), (SaveGame.loadtotalRupee(), SaveGame.loadmissioncomplete(0), SaveGame.loadcurrentmiss()));
         EngineHost.RunSeconds(2f);
         Assert.InRange(int.Parse(s.Manager.scoreanimate.text), 250, 260);

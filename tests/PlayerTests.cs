@@ -6,6 +6,7 @@ using Xunit;
 public class PlayerTests : GameTest
 {
     static Scenes.MissionScene Quiet() => QuietMission();
+    static bool CanvasOn(Scenes.MissionScene s) => s.MenuCanvas.GetComponent<UnityEngine.UI.Canvas>().enabled;
 
     static void Die(Scenes.MissionScene s)
     {
@@ -37,10 +38,12 @@ public class PlayerTests : GameTest
         Die(s);
         Assert.False(s.Click.enabled);
         Assert.Contains("GameOver", s.GameOver.GetComponent<Animator>().History);
-        EngineHost.RunSeconds(2.9f);
-        Assert.False(s.RebirthPanel.activeSelf);
+        EngineHost.RunSeconds(1.1f);
+        Assert.False(s.Click.enabled);
+        EngineHost.RunSeconds(1.8f);
+        Assert.False(s.RebirthPanel.activeSelf || CanvasOn(s));
         EngineHost.RunSeconds(0.2f);
-        Assert.True(s.RebirthPanel.activeSelf);
+        Assert.True(s.RebirthPanel.activeSelf && CanvasOn(s));
         EngineHost.RunSeconds(1f);
         Assert.Equal("3", s.CountDown.text);
         EngineHost.RunSeconds(1f);
@@ -58,8 +61,9 @@ public class PlayerTests : GameTest
     {
         var s = Quiet();
         Assert.False(s.IntroDialogues.activeSelf);
+        s.Health.disablejustclick();
         EngineHost.RunSeconds(2.1f);
-        Assert.True(s.DialogSystem.activeSelf);
+        Assert.True(s.DialogSystem.activeSelf && s.Click.enabled);
         s.Health.disableclick();
         Assert.Equal(0f, Time.timeScale);
         s.GameOver.UnlockPlayer();
@@ -81,6 +85,10 @@ public class PlayerTests : GameTest
         Assert.Equal(15, SaveGame.loadstats("TotalSouls"));
         Assert.True(s.StorePanel.activeSelf && s.Pause.Store_State);
         Assert.True(s.Health.currentHealth <= 0);
+        // Closing the rebirth shop's clip hides its panel and lets the countdown go on.
+        s.Pause.Hide_Rebirth_Shop();
+        EngineHost.RunSeconds(0.6f);
+        Assert.False(s.StorePanel.activeSelf || s.Health.Stop_count || s.Health.Immortal);
     }
 
     [Fact]
@@ -128,13 +136,13 @@ public class PlayerTests : GameTest
         Assert.False(s.QualityPanel.activeSelf);
         Input.Click("Escape");
         EngineHost.Step();
-        Assert.True(s.PausePanel.activeSelf && !s.ShopButton.activeSelf);
+        Assert.True(s.PausePanel.activeSelf && !s.ShopButton.activeSelf && CanvasOn(s));
         Assert.Equal(0f, Time.timeScale);
         s.Pause.ShowQuality();
         Assert.True(s.QualityPanel.activeSelf && !s.PausePanel.activeSelf);
         Input.Click("Escape");
         EngineHost.Step();
-        Assert.True(!s.PausePanel.activeSelf && !s.QualityPanel.activeSelf && s.ShopButton.activeSelf);
+        Assert.True(!s.PausePanel.activeSelf && !s.QualityPanel.activeSelf && s.ShopButton.activeSelf && !CanvasOn(s));
         Assert.Equal(1f, Time.timeScale);
 
         s.Pause.ShowMissionOutScreen();

@@ -102,7 +102,8 @@ public class StoreTests : GameTest
         SaveGame.savetotalRupee(1000, 1);
         s.Health.TakeDamage(150);
         s.Pause.show_Shop();
-        Assert.True(s.StorePanel.activeSelf && s.Health.Immortal);
+        var canvas = s.MenuCanvas.GetComponent<UnityEngine.UI.Canvas>();
+        Assert.True(s.StorePanel.activeSelf && s.Health.Immortal && canvas.enabled);
         s.Health.TakeDamage(50);
         Assert.Equal(150, s.Health.currentHealth);
         s.Store.ActivateContent(0);
@@ -120,6 +121,8 @@ public class StoreTests : GameTest
         Assert.Equal("350", s.Store.Coin_text.text);
         s.Pause.show_Shop();
         Assert.Equal(1f, Time.timeScale);
+        EngineHost.RunSeconds(0.6f);
+        Assert.False(s.Health.Immortal || canvas.enabled);
     }
 
     [Fact]
