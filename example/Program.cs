@@ -71,6 +71,9 @@ public static class Program
         s.Manager.mainmenu();
         EngineHost.RunFrames(2);
         Say($"== Back in scene {EngineHost.CurrentScene}; missions shown on level 1: {Scenes.Menu.MissionButtons.Count(b => b.activeSelf)}");
+        var st = Scenes.Menu.Stats;
+        st.Click(0);
+        Say($"stats: high score {st.Highscorevalue.text}, completion {st.Complition.text}");
     }
 
     static void ClickAt(Vector3 world)

@@ -106,6 +106,10 @@ public class CombatTests : GameTest
         Assert.True(s.Guns[1].activeSelf && !s.Guns[0].activeSelf);
         Assert.Equal(Scenes.GunKeys[1], SaveGame.get_gun(Scenes.GunKeyPair1, Scenes.GunKeyPair2));
         Assert.Equal(15 + 15, s.Shooting.currentDamage);
+
+        s = LoadMission();
+        Assert.True(s.Guns[1].activeSelf && !s.Guns[0].activeSelf && s.Shooting.WeaponType == 1);
+        Assert.Equal(Scenes.GunKeys[1], SaveGame.get_gun(Scenes.GunKeyPair1, Scenes.GunKeyPair2));
     }
 
     [Fact]
@@ -128,7 +132,7 @@ public class CombatTests : GameTest
         Assert.Equal((1, 0), (button.GetComponent<AudioSource>().PlayCount, s.Shooting.currentWeapon));
         CompleteProject.ScoreManager.score = 600;
         button.OnClick();
-        Assert.Equal((100, 1), (CompleteProject.ScoreManager.score, s.Shooting.currentWeapon));
+        Assert.Equal((100, 1, 1, 16f), (CompleteProject.ScoreManager.score, s.Shooting.currentWeapon, s.Shooting.WeaponType, s.Shooting.currentRange));
     }
 
     [Fact]

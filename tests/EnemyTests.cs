@@ -154,6 +154,8 @@ public class EnemyTests : GameTest
         enemy.SetActive(true);
         Assert.Equal(60, health.currentHealth);
         Assert.Equal(100f, slider.sliderEnemyhealth.value);
+        EngineHost.RunSeconds(0.5f);
+        Assert.Equal(0f, enemy.transform.position.y, 2);
         health.isBoss = true;
         health.TakeDamageBullet(60);
         EngineHost.RunSeconds(1.1f);
@@ -164,13 +166,13 @@ public class EnemyTests : GameTest
     public void ASoulNearThePlayerFliesToItAndAddsSouls()
     {
         var s = Quiet();
-        int souls = SaveGame.loadstats("TotalSouls");
+        Assert.Equal(0, SaveGame.loadstats("TotalSouls"));
         var soul = Object.Instantiate(s.SoulPrefab, new Vector3(3, 0, 0), Quaternion.identity);
+        soul.GetComponent<SoulsScript>().TotalSoulstogive = 3;
         var far = Object.Instantiate(s.SoulPrefab, new Vector3(30, 0, 0), Quaternion.identity);
         EngineHost.RunSeconds(2.5f);
         Assert.True(soul == null);
-        Assert.Equal(1, s.Manager.Souls);
-        Assert.Equal(souls + 1, SaveGame.loadstats("TotalSouls"));
+        Assert.Equal((3, 3), (s.Manager.Souls, SaveGame.loadstats("TotalSouls")));
         Assert.Equal(new Vector3(30, 0, 0), far.transform.position);
     }
 

@@ -186,6 +186,7 @@ public class ObjectiveTests : GameTest
         Assert.Equal("Failed", s.Multiple.TextFieldObjectiveStatFinal[0].text);
         Assert.True(s.MissionPanel.activeSelf && s.NextMissionButton.activeSelf && s.MenuCanvas.GetComponent<UnityEngine.UI.Canvas>().enabled);
         Assert.Equal((coins + 354, 1, 2), (SaveGame.loadtotalRupee(), SaveGame.loadmissioncomplete(0), SaveGame.loadcurrentmiss()));
+        Assert.Equal((250, 100 / 96), (SaveGame.loadstats("Highscore"), SaveGame.loadstats("Complition")));
         EngineHost.RunSeconds(2f);
         Assert.InRange(int.Parse(s.Manager.scoreanimate.text), 250, 260);
         Assert.Equal("354", s.Manager.coinanimate.text);

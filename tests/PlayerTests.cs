@@ -125,6 +125,14 @@ public class PlayerTests : GameTest
         Assert.True(s.Health.currentHealth <= 0);
         s.Manager.Respawn(1);
         Assert.Equal(("Reviving Player", 300), (s.AnimateText.text, s.Health.currentHealth));
+
+        // A skipped ad lets the countdown run on to the failed mission.
+        Die(s);
+        EngineHost.RunSeconds(3.1f);
+        Advertisement.SetReady(true, ShowResult.Skipped);
+        s.Manager.Respawn(1);
+        EngineHost.RunSeconds(3.2f);
+        Assert.Equal("Mission Falied ", s.ResultText.text);
     }
 
     [Fact]
@@ -144,6 +152,17 @@ public class PlayerTests : GameTest
         EngineHost.Step();
         Assert.True(!s.PausePanel.activeSelf && !s.QualityPanel.activeSelf && s.ShopButton.activeSelf && !CanvasOn(s));
         Assert.Equal(1f, Time.timeScale);
+
+        // Escape closes the store, which never paused, then opens the pause panel.
+        s.Pause.show_Shop();
+        Input.Click("Escape");
+        EngineHost.Step();
+        Assert.True(!s.StorePanel.activeSelf && !s.Pause.Store_State && Time.timeScale == 1f);
+        Input.Click("Escape");
+        EngineHost.Step();
+        Assert.True(s.PausePanel.activeSelf && Time.timeScale == 0f);
+        Input.Click("Escape");
+        EngineHost.Step();
 
         s.Pause.ShowMissionOutScreen();
         Input.Click("Escape");

@@ -74,6 +74,8 @@ public class StoreTests : GameTest
         Assert.Equal(speed + 1, s.Player.GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
         Assert.Equal(20000 - 1000 - 100 - 1000, SaveGame.loadtotalRupee());
         Assert.Equal("17900", s.CoinsText.text);
+        s.Health.TakeDamage(10);
+        Assert.Equal(290, s.Health.currentHealth);
     }
 
     [Fact]

@@ -158,6 +158,7 @@ namespace CompleteProject {
         void OnEnable() {
             Setup();
             isDead = false;
+            isSinking = false;
 
             if (alreadyspawned) {
                 scriptslider.EnableSlider();

@@ -556,11 +556,15 @@ namespace CompleteProject
                 case ShowResult.Skipped:
                     Debug.Log("The ad was skipped before reaching the end.");
                     script_Pause.EnableDisableCanvas();
+                    healthscript.Stop_count = false;
+                    healthscript.death_Time = 4;
 
                     break;
                 case ShowResult.Failed:
                     Debug.LogError("The ad failed to be shown.");
                     script_Pause.EnableDisableCanvas();
+                    healthscript.Stop_count = false;
+                    healthscript.death_Time = 4;
                     break;
             }
         }
@@ -684,7 +688,7 @@ namespace CompleteProject
             }
             Souls = Souls + value;
             TotalSouls = SaveGame.loadstats("TotalSouls");
-            TotalSouls = TotalSouls + 1;
+            TotalSouls = TotalSouls + value;
             TotalSoulsinThisMission = TotalSoulsinThisMission + 1;
             Soulstext.text = TotalSouls.ToString();
             SoulSlider.value = TotalSouls;
@@ -803,6 +807,10 @@ namespace CompleteProject
             settype = 1;
             Debug.Log("Setting Type = " + settype);
             SaveGame.savetotalRupee(totalmoney, settype);
+            if (Totalscore > SaveGame.loadstats("Highscore"))
+            {
+                SaveGame.savestats(Totalscore, "Highscore");
+            }
 
             TotalscoreAnimate = Totalscore;
 

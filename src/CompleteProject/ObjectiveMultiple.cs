@@ -386,6 +386,16 @@ namespace CompleteProject
             {
                 SaveGame.savemissioncomplete(currentmiss, j);
             }
+            // Completion: the story missions done, as the stats page counts them, over all missions.
+            int missionsDone = 0;
+            for (int i = 0; i <= 5; i++)
+            {
+                missionsDone += SaveGame.loadmissioncomplete(i);
+            }
+            if (SaveGame.load_TotalMissions() > 0)
+            {
+                SaveGame.savestats(missionsDone * 100 / SaveGame.load_TotalMissions(), "Complition");
+            }
 
             SaveGame.savecurrentmiss(currentmiss + 1);
             pmanager.ShowMissionOutScreen();

@@ -108,9 +108,7 @@ namespace CompleteProject
                 qUALITYpANEL.SetActive(false);
 
                 
-                // Runs on every accepted Escape, so each press flips the time scale between 0 and
-                // 1.
-                Pause();
+                Time.timeScale = Paused_Game ? 0 : 1;
                 PlayerHealth.LooseImmortality();
             }
         }

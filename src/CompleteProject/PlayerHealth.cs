@@ -111,7 +111,7 @@ namespace CompleteProject
             healthSlider.maxValue = a;
             healthSlider.value = currentHealth;
             HealthText.text = currentHealth.ToString();
-            SaveGame.htlaehtnerrucpmetevas(a);
+            SaveGame.htlaehtnerrucpmetevas(currentHealth);
 
             Debug.Log("Upgraded Values /////////////////////////////////////////////////////////////////////////////");
         }

@@ -129,9 +129,8 @@ namespace CompleteProject
         void Start()
 		{
 			LoadGunType (true, true);
-			// If type 0 gun 0 is unlocked, this equips and saves it, replacing the selection
-			// loaded just above.
-			SetWeapon (0);
+			// Equips the gun that LoadGunType selected.
+			ActivateGun (selectedWapon, selectedGun, false);
 
             if (AutoShootEnable) {
 				player_collider.enabled = true;

@@ -34,7 +34,7 @@ namespace CompleteProject
             if (ScoreManager.score >= playerShotting.weapons[weaponNumber].cost)
             {
                 ScoreManager.score = ScoreManager.score - playerShotting.weapons[weaponNumber].cost;
-                playerShotting.currentWeapon = weaponNumber;
+                playerShotting.ActivateGun(weaponNumber, 0, true);
             }
             else
             {
