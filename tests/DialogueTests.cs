@@ -87,8 +87,14 @@ public class DialogueTests : GameTest
         EngineHost.RunFrames(2);
         Assert.StartsWith("Now More Enemies Will Emerge", s.Tuto.details.text);
         Assert.Equal(3, s.Tuto.currentobjective);
-        CompleteProject.ScoreManager.score = 200;
-        EngineHost.Step();
+        // The step asks for a score of 200: the enemies that emerge bring it there.
+        for (int t = 0; t < 60 && s.Tuto.currentobjective == 3; t++)
+        {
+            EngineHost.RunSeconds(1f);
+            foreach (var e in s.Enemies.ListenemyWalk.Concat(s.Enemies.ListenemyRun).Concat(s.Enemies.ListenemyShoot).Where(e => e.activeSelf && e.GetComponent<EnemyHealthSlider>().sliderEnemyhealth != null))
+                e.GetComponent<EnemyHealth>().TakeDamageBullet(100);
+        }
+        Assert.Equal(200, CompleteProject.ScoreManager.score);
         Assert.StartsWith("Congrats you Have Eliminated the Danger", s.Tuto.details.text);
         Assert.True(s.TutoMarkers[3].activeSelf);
     }
