@@ -91,8 +91,7 @@ public class DialogueTests : GameTest
         for (int t = 0; t < 60 && s.Tuto.currentobjective == 3; t++)
         {
             EngineHost.RunSeconds(1f);
-            foreach (var e in s.Enemies.ListenemyWalk.Concat(s.Enemies.ListenemyRun).Concat(s.Enemies.ListenemyShoot).Where(e => e.activeSelf && e.GetComponent<EnemyHealthSlider>().sliderEnemyhealth != null))
-                e.GetComponent<EnemyHealth>().TakeDamageBullet(100);
+            KillActive(s);
         }
         Assert.Equal(200, CompleteProject.ScoreManager.score);
         Assert.StartsWith("Congrats you Have Eliminated the Danger", s.Tuto.details.text);

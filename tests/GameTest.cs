@@ -44,6 +44,14 @@ public abstract class GameTest : IDisposable
         return s;
     }
 
+    /// <summary>Kills every pooled enemy that is up and has had its first frame.</summary>
+    protected static void KillActive(Scenes.MissionScene s)
+    {
+        foreach (var e in s.Enemies.ListenemyWalk.Concat(s.Enemies.ListenemyRun).Concat(s.Enemies.ListenemyShoot)
+                     .Where(e => e.activeSelf && e.GetComponent<CompleteProject.EnemyHealthSlider>().sliderEnemyhealth != null))
+            e.GetComponent<CompleteProject.EnemyHealth>().TakeDamageBullet(9999);
+    }
+
     protected static void ClickAt(Vector3 world)
     {
         Input.mousePosition = Camera.main.WorldToScreenPoint(world);

@@ -213,12 +213,6 @@ public class ObjectiveTests : GameTest
         Assert.Equal((0, 2), (EngineHost.CurrentScene, Advertisement.ShownCount));
     }
 
-    static void KillActive(Scenes.MissionScene s)
-    {
-        foreach (var e in s.Enemies.ListenemyWalk.Concat(s.Enemies.ListenemyRun).Concat(s.Enemies.ListenemyShoot).Where(e => e.activeSelf))
-            e.GetComponent<EnemyHealth>().TakeDamageBullet(9999);
-    }
-
     [Fact]
     public void SurvivalWavesCountDownSpawnCompleteAndReward()
     {

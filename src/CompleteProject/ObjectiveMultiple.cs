@@ -392,9 +392,10 @@ namespace CompleteProject
             {
                 missionsDone += SaveGame.loadmissioncomplete(i);
             }
-            if (SaveGame.load_TotalMissions() > 0)
+            int totalMissions = SaveGame.load_TotalMissions();
+            if (totalMissions > 0)
             {
-                SaveGame.savestats(missionsDone * 100 / SaveGame.load_TotalMissions(), "Complition");
+                SaveGame.savestats(missionsDone * 100 / totalMissions, "Complition");
             }
 
             SaveGame.savecurrentmiss(currentmiss + 1);
