@@ -90,6 +90,10 @@ public class ScreenQuality : MonoBehaviour {
 			QualitySlider.minValue = 0;
 			QualitySlider.value = qualvalue;
 			QualityText [1].text = QualitySliderSet ();
+			ResolutionSlider.maxValue = 500;
+			ResolutionSlider.minValue = 0;
+			ResolutionSlider.value = resValue;
+			ResolutionText [1].text = ResolutionSliderSet ();
 			defaultQuality = false;
 			ChangeQuality();
 			ChangeResolution();
@@ -155,8 +159,9 @@ public class ScreenQuality : MonoBehaviour {
 	public string DeviceResolition(){
 		for (int i=0; i<deviceresolutions; i++) {
 			// Splits 0 to 500 into equal integer-width bands, one per device resolution. With 6
-			// resolutions each band is 500/6 = 83 wide, so a value of 100 selects index 1.
-			if (ResolutionSlider.value >= (500/deviceresolutions)*(i) && ResolutionSlider.value < (500/deviceresolutions)*(i+1)) {
+			// resolutions each band is 500/6 = 83 wide, so a value of 100 selects index 1. The
+			// last band runs on to 500.
+			if (ResolutionSlider.value >= (500/deviceresolutions)*(i) && (ResolutionSlider.value < (500/deviceresolutions)*(i+1) || i == deviceresolutions-1)) {
 				Width = resolutions[i].width;
 				Height = resolutions[i].height;
 			    ResolutionText[0].text = resolutions[i].ToString();

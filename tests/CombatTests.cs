@@ -110,6 +110,11 @@ public class CombatTests : GameTest
         s = LoadMission();
         Assert.True(s.Guns[1].activeSelf && !s.Guns[0].activeSelf && s.Shooting.WeaponType == 1);
         Assert.Equal(Scenes.GunKeys[1], SaveGame.get_gun(Scenes.GunKeyPair1, Scenes.GunKeyPair2));
+
+        // Trying the locked bazooka, then taking the pistol, hides the rifle that was showing.
+        s.Shooting.ActivateGun(2, 0, true);
+        s.Shooting.ActivateGun(0, 0, false);
+        Assert.True(s.Guns[0].activeSelf && !s.Guns[1].activeSelf && !s.Guns[2].activeSelf);
     }
 
     [Fact]
@@ -170,6 +175,17 @@ public class CombatTests : GameTest
         em.willGrow = true;
         Assert.False(em.Getenemywalk().activeSelf);
         Assert.Equal(12, em.ListenemyWalk.Count);
+
+        // A full pool that may not grow waits, without counting, until an enemy is free.
+        em.willGrow = false;
+        foreach (var e in em.ListenemyWalk) e.SetActive(true);
+        em.changeobjective(5, 1);
+        EngineHost.RunSeconds(3.5f);
+        Assert.Equal(5, em.SpawnLimitWalk);
+        em.ListenemyWalk[0].SetActive(false);
+        EngineHost.RunSeconds(3f);
+        Assert.Equal(4, em.SpawnLimitWalk);
+        Assert.True(em.ListenemyWalk[0].activeSelf);
     }
 
     [Fact]

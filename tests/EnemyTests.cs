@@ -48,6 +48,34 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void ANonWalkerReachingThePlayersLastLocationTurnsBackAndSearches()
+    {
+        var s = Quiet();
+        s.Player.transform.position = new Vector3(-60, 0, -60);
+        var ai = s.Enemies.ListenemyWalk[0].GetComponent<StatePatternEnemy>();
+        ai.Walker = false;
+        ai.playerLastLocation = new Vector3(20, 0.5f, 24);
+        Place(ai.gameObject, new Vector3(20, 0, 20));
+        EngineHost.RunSeconds(2f);
+        Assert.Same(ai.alertState, ai.currentState);
+        Assert.Equal(ai.Origin, ai.playerLastLocation);
+    }
+
+    [Fact]
+    public void AnEnemyBehindTheCameraGetsItsArrowOnItsOwnSide()
+    {
+        var s = Quiet();
+        var enemy = s.Enemies.ListenemyWalk[0];
+        enemy.GetComponent<EnemyHealthSlider>().displayOffscreen = true;
+        var cam = Camera.main.transform;
+        Place(enemy, cam.position + cam.right * 10 - cam.forward * 2);
+        EngineHost.RunFrames(2);
+        var arrow = GameObject.Find("EnemyArrow(Clone)").GetComponent<RectTransform>().position;
+        Assert.Equal(Screen.width - 20, arrow.x);
+        Assert.InRange(arrow.y, Screen.height / 2f - 20, Screen.height / 2f + 20);
+    }
+
+    [Fact]
     public void APlayerWalkingIntoAPatrollingEnemyFromBehindAlertsIt()
     {
         var s = Quiet();
@@ -87,6 +115,13 @@ public class EnemyTests : GameTest
         s.Health.Immortal = false;
         var walker = Place(s.Enemies.ListenemyWalk[0], new Vector3(0, 0, 1.5f), 180);
         EngineHost.Step();
+        Assert.Equal(290, s.Health.currentHealth);
+        // A dying enemy that the player walks into again does not hit.
+        walker.GetComponent<EnemyHealth>().TakeDamageBullet(9999);
+        s.Player.transform.position = new Vector3(0, 0, -20);
+        EngineHost.Step();
+        s.Player.transform.position = walker.transform.position;
+        EngineHost.RunFrames(2);
         Assert.Equal(290, s.Health.currentHealth);
         walker.SetActive(false);
 

@@ -107,6 +107,15 @@ public class MenuTests : GameTest
         m.MenuPlayer.transform.position = m.TriggerMarker.transform.position;
         EngineHost.RunFrames(3);
         Assert.Equal(m.LevelTexts.Level1[3], m.DetailsText.text);
+
+        // A marker behind the camera and to its right gets its arrow on the right edge.
+        m.MissionMarker.displayOffscreen = true;
+        var cam = Camera.main.transform;
+        m.MissionMarker.transform.position = cam.position + cam.right * 10 - cam.forward * 2;
+        EngineHost.Step();
+        var arrow = GameObject.Find("MissionArrow(Clone)").GetComponent<RectTransform>().position;
+        Assert.Equal(Screen.width - 20, arrow.x);
+        Assert.InRange(arrow.y, Screen.height / 2f - 20, Screen.height / 2f + 20);
     }
 
     [Theory]
@@ -191,6 +200,21 @@ public class MenuTests : GameTest
         m = LoadMenu();
         Assert.Equal((25f, 300f), (m.ScreenQuality.QualitySlider.value, m.ScreenQuality.ResolutionSlider.value));
         Assert.Equal("High", m.ScreenQuality.QualityText[1].text);
+
+        // The defaults move the resolution slider back to 150 and apply its 800x480.
+        m.Canvas.setQuality(true);
+        Assert.Equal((150f, 800, 480), (m.ScreenQuality.ResolutionSlider.value, Screen.width, Screen.height));
+
+        // In device mode the top of the slider picks the last of six reported resolutions.
+        Screen.resolutions = Enumerable.Range(1, 6).Select(i => new Resolution { width = 400 * i, height = 240 * i }).ToArray();
+        EngineHost.LoadScene(0);
+        Scenes.Menu.ScreenQuality.DeviceSpecific = true;
+        EngineHost.RunFrames(2);
+        q = Scenes.Menu.ScreenQuality;
+        q.ResolutionSlider.value = 500;
+        EngineHost.Step();
+        q.ChangeResolution();
+        Assert.Equal((2400, 1440), (Screen.width, Screen.height));
     }
 
     [Theory]

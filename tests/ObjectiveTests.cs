@@ -63,17 +63,24 @@ public class ObjectiveTests : GameTest
     public void RangeRulesForQuestsFriendsAndBuildings()
     {
         var s = Quiet();
-        var quests = Add<ObjectiveQuests>("Quests", o => { o.minQuestValue = o.maxQuestValue = 2; o.indexOfGameobjectonMultipleObjectiveSctipt = 1; });
+        var cave = Scenes.Go("Cave", null, false);
+        s.Multiple.BonusObjectives[2].Title_text_BonusObjectives = "Explore the cave";
+        s.Multiple.BonusObjectives[2].GameObjBonusObjective = cave;
+        var quests = Add<ObjectiveQuests>("Quests", o => { o.minQuestValue = o.maxQuestValue = 2; o.indexOfGameobjectonMultipleObjectiveSctipt = 1; o.On_Complete_ActivateBonusObj = true; o.IndexBonusObjectiveonObjectivesScript = new[] { 2 }; });
         var friends = Add<ObjectiveSaver>("Friends", o => { o.minFriends = 1; o.maxFriends = 2; o.indexOfGameobjectonMultipleObjectiveSctipt = 2; });
         var builds = Add<ObjectiveDestroy>("Builds", o => { o.minbuildings = 2; o.maxbuildings = 0; o.indexOfGameobjectonMultipleObjectiveSctipt = 3; });
+        var ruins = Add<ObjectiveDestroy>("Ruins", o => { o.minbuildings = 1; o.maxbuildings = 3; o.Is_Not_Mainobjective = true; o.Disable_On_Close = true; });
         s.Manager.TotalQuestsinThisMission = 1;
         s.Manager.TotalfriendsSavedinThisMission = 3;
         EngineHost.RunFrames(2);
         Assert.Equal(new[] { false, false, false, false }, s.Multiple.stateMultipleobjectives);
+        Assert.True(ruins.gameObject.activeSelf);
         s.Manager.TotalQuestsinThisMission = 2;
         s.Manager.TotalfriendsSavedinThisMission = 2;
         EngineHost.RunFrames(2);
         Assert.True(s.Multiple.stateMultipleobjectives[1] && s.Multiple.stateMultipleobjectives[2]);
+        Assert.True(cave.activeSelf);
+        Assert.Equal("Explore the cave", s.Multiple.title_Text_BonusObj.text);
 
         // Buildings fall to the player's shells and are counted by the game manager.
         var buildings = Enumerable.Range(0, 2).Select(i =>
@@ -86,6 +93,7 @@ public class ObjectiveTests : GameTest
         Assert.All(buildings, b => Assert.True(b == null));
         Assert.Equal((2, 2), (s.Manager.TotalbuildingsDestroyedinThisMission, SaveGame.loadstats("TotalBuilds")));
         Assert.True(s.Multiple.stateMultipleobjectives[3]);
+        Assert.False(ruins.gameObject.activeSelf);
     }
 
     [Fact]
@@ -158,6 +166,10 @@ public class ObjectiveTests : GameTest
         EngineHost.RunFrames(2);
         Assert.True(done.activeSelf && !gone.activeSelf);
         Assert.Equal("Village secured", s.LowNoti.text);
+        // A linked objective that checks the group again does not replay its completion.
+        gone.SetActive(true);
+        group.CheckObjComplete();
+        Assert.True(gone.activeSelf);
     }
 
     [Fact]

@@ -35,6 +35,9 @@ public class PlayerTests : GameTest
         Assert.Equal(320, s.Health.currentHealth);
         s.Health.Immortal = false;
 
+        // The walkers' count runs out first; death still ends the game.
+        s.Enemies.SpawnLimitWalk = 0;
+        s.Enemies.spawnenemyWalk();
         Die(s);
         Assert.False(s.Click.enabled);
         Assert.Contains("GameOver", s.GameOver.GetComponent<Animator>().History);

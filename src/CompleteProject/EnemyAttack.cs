@@ -88,8 +88,10 @@ namespace CompleteProject {
                 playerInRange = true;
                 // The trigger shrinks once the player enters and is not restored on exit.
                 colloider.radius = .8f;
-                // Hits at once on entry, whatever CanShoot, Shooter or the timer say.
-                Attack();
+                // A living enemy hits at once on entry, whatever CanShoot, Shooter or the timer say.
+                if (enemyHealth.currentHealth > 0) {
+                    Attack();
+                }
             }
         }
 

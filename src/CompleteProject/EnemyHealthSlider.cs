@@ -134,9 +134,9 @@ namespace CompleteProject
             float posX = screenpos.x, posY = screenpos.y, padding = 20;
             float angle = 0;
 
-            // Behind the camera the projection is mirrored, so negating it flips it back to the
-            // side the enemy is on.
-            if (screenpos.z < 0) { screenpos = -screenpos; }
+            // Behind the camera the projection is mirrored through the screen centre, so
+            // mirroring it back puts it on the side the enemy is on.
+            if (screenpos.z < 0) { screenpos = new Vector3(Screen.width - screenpos.x, Screen.height - screenpos.y, -screenpos.z); posX = screenpos.x; posY = screenpos.y; }
 
             // The checks run in order, so a point past a corner keeps the last match. Above-right
             // ends with angle 180, and below keeps the earlier angle.

@@ -175,8 +175,7 @@ namespace CompleteProject
                 obj.SetActive(false);
                 return obj;
             }
-            // Null means the pool is exhausted and growth is off, and GetEnemy would then fail on
-            // obj.
+            // Null means the pool is exhausted and growth is off; the spawner then skips its tick.
             return null;
         }
 
@@ -252,14 +251,15 @@ namespace CompleteProject
             // spawning.
             if (SpawnLimitWalk == 0)
             {
+                // Only this timer stops; the component stays enabled, so FixedUpdate still turns
+                // the player's death into the game-over value.
                 CancelInvoke("spawnenemyWalk");
-                // Disabling the component stops FixedUpdate but not the other InvokeRepeating
-                // timers, which keep running.
-                this.enabled = false;
                 return;
             }
 
             obj = Getenemywalk();
+            // A full pool that may not grow skips this tick without counting it.
+            if (obj == null) return;
             // GetEnemy reads the shared obj field, so obj must be assigned just before this call.
             GetEnemy();
 
@@ -271,11 +271,11 @@ namespace CompleteProject
             if (SpawnLimitRun == 0)
             {
                 CancelInvoke("spawnenemyRun");
-                this.enabled = false;
                 return;
             }
 
             obj = Getenemyrun();
+            if (obj == null) return;
             GetEnemy();
 
             SpawnLimitRun = SpawnLimitRun - 1;
@@ -286,11 +286,11 @@ namespace CompleteProject
             if (SpawnLimitShoot == 0)
             {
                 CancelInvoke("spawnenemyShoot");
-                this.enabled = false;
                 return;
             }
 
             obj = Getenemyshoot();
+            if (obj == null) return;
             GetEnemy();
             SpawnLimitShoot = SpawnLimitShoot - 1;
         }

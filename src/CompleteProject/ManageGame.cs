@@ -902,19 +902,19 @@ namespace CompleteProject
 
                     hide_Best_Time();
                     start_time = wave_Time - at;
-                    if(start_time > 2.9 && start_time <= 3.0)
+                    if(start_time <= 3.0 && start_time + Time.deltaTime > 3.0)
                     {
                         WaveSound.clip = Wave_Starting_Clip;
                         WaveSound.Play();
                         Debug.Log("Played");
                     }
-                    if (start_time > 1.9 && start_time <= 2.0)
+                    if (start_time <= 2.0 && start_time + Time.deltaTime > 2.0)
                     {
                         WaveSound.clip = Wave_Starting_Clip;
                         WaveSound.Play();
                         Debug.Log("Played");
                     }
-                    if (start_time > 0.9 && start_time <= 1.0)
+                    if (start_time <= 1.0 && start_time + Time.deltaTime > 1.0)
                     {
                         WaveSound.clip = Wave_Starting_Clip;
                         WaveSound.Play();

@@ -161,10 +161,12 @@ namespace CompleteProject
             float heightRot = 0f;
 
 
-            //make the target negative if it behind
+            //mirror the target through the screen centre if it is behind
             if (screenpos.z < 0)
             {
-                screenpos = -screenpos;
+                screenpos = new Vector3(Screen.width - screenpos.x, Screen.height - screenpos.y, -screenpos.z);
+                x = screenpos.x;
+                y = screenpos.y;
             }
 
             //Determine the rotation of the arrow based on the screenPos

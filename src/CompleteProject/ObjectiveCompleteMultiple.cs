@@ -33,6 +33,7 @@ namespace CompleteProject
 
         public int TotalObjectives;
         public int ObjComplete;
+        bool groupCompleted;
 
         public GameObject []EnableOnComplete;
         public GameObject []DisableOnComplete;
@@ -94,8 +95,9 @@ namespace CompleteProject
                 isTypeDialog = CheckState(6,IndexDialog);
             }
             // Completion fires only on exact equality. Each pass can add to ObjComplete, so with
-            // two types set and TotalObjectives 2 it fires once both are counted.
-            if (ObjComplete == TotalObjectives) {
+            // two types set and TotalObjectives 2 it fires once both are counted, and only once.
+            if (ObjComplete == TotalObjectives && !groupCompleted) {
+                groupCompleted = true;
                 AfterCheckComplete();
             }
         }

@@ -73,9 +73,8 @@ namespace CompleteProject
 				// this object.
 				On_Close();
 			}
-			// With max above min, any total up to max passes, so it can complete on the first
-			// frame at 0 destroyed.
-			if (maxbuildings>minbuildings && totalbuildings<=maxbuildings) {
+			// With max above min, the total must lie between min and max inclusive.
+			if (maxbuildings>minbuildings && totalbuildings<=maxbuildings && totalbuildings>=minbuildings) {
 				if (CheckIfIsNainObjective()) {
 					SendData();
 				}

@@ -146,7 +146,7 @@ namespace CompleteProject
 					SendData();
 				}
 			}
-			// Unlike ObjectiveDestroy, this range needs totalKills between min and max inclusive.
+			// This range needs totalKills between min and max inclusive.
 			if (maxKills>minKills && totalKills<=maxKills && totalKills>=minKills) {
 				SendData();
 			}

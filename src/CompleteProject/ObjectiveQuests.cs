@@ -171,6 +171,10 @@ namespace CompleteProject
                 UpdateCheck_Value = totalValue;
                 scriptobjectives.Update_Extra_Value(BonusDetails.SelfIndexOnObjectiveScript, Differ);
             }
+            if (On_Complete_ActivateBonusObj)
+            {
+                ActivateBonusObj();
+            }
 
             scriptobjectives.SetState(indexOfGameobjectonMultipleObjectiveSctipt, true, Objectivelevel);
             if (isFinalObjective)

@@ -470,8 +470,7 @@ namespace CompleteProject
 		{
 			//show conclusion panel in obj script-in objective script
 			if (isFinalObjective) {				
-				// The final objective always reports slot 0.
-				scriptobjectives.isFinalObjectiveCompleted(0,TextOnObjectiveComplete);
+				scriptobjectives.isFinalObjectiveCompleted(indexOfGameobjectonMultipleObjectiveSctipt,TextOnObjectiveComplete);
 			}				
 		}
 

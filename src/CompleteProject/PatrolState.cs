@@ -213,9 +213,8 @@ namespace CompleteProject
             }
             else
             {
-                // Exact arrival is required here. Unity's Vector3 equality only tolerates a tiny
-                // difference.
-                if (enemy.transform.position == enemy.playerLastLocation)
+                // As for walkers, within 1 unit of the last location counts as arrived.
+                if (Vector3.Distance(enemy.transform.position, enemy.playerLastLocation) <= 1)
                 {
                     enemy.playerLastLocation = enemy.Origin;
                     enemy.navMeshAgent.destination = enemy.Origin;

@@ -13,8 +13,8 @@ namespace CompleteProject
         public bool AutoShootEnable;
 
 		/// <summary>
-		/// Working copy of Ammo for the current weapon type. FireWeapons reloads it and FireBullets
-		/// writes it back.
+		/// Working copy of Ammo for the current weapon type. FireWeapons reloads it; FireBullets and
+		/// a hit in Shoot write it back.
 		/// </summary>
 		public int bullets;
         public int[] Ammo; 
@@ -214,12 +214,12 @@ namespace CompleteProject
 			
 				SaveGame.set_gun (weaponTypeOb [weaponTypeData].Guns [GunTypeData].Gun_Key, weaponTypeOb [weaponTypeData].Guns [GunTypeData].GetgunHasha, weaponTypeOb [weaponTypeData].Guns [GunTypeData].GetgunHashb);   // Equip gun Save 
 
-				// Must run before selectedWapon is overwritten, so it hides the guns of the
-				// previously selected type.
-				for (int i = 0; i < weaponTypeOb [selectedWapon].Guns.Length; i++) {
-					weaponTypeOb [selectedWapon].Guns [i].Gun_Prefab.SetActive (false);
+				// Hides the guns of the type last equipped here. A tempEnable of a locked gun
+				// changes selectedWapon but not the visible prefab, so selectedWapon may differ.
+				for (int i = 0; i < weaponTypeOb [PreviousselectedWapon].Guns.Length; i++) {
+					weaponTypeOb [PreviousselectedWapon].Guns [i].Gun_Prefab.SetActive (false);
                 
-					Debug.Log ("Disabled           ;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;; " + selectedWapon + " And " + i );
+					Debug.Log ("Disabled           ;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;; " + PreviousselectedWapon + " And " + i );
 				}
 
 				weaponTypeOb [weaponTypeData].Guns [GunTypeData].Gun_Prefab.SetActive (true);
@@ -228,6 +228,7 @@ namespace CompleteProject
 
 				selectedWapon = weaponTypeData;
 				selectedGun = GunTypeData;
+				PreviousselectedWapon = weaponTypeData;
 
 				WeaponType = weaponTypeData;
 				currentWeapon = weaponTypeData;
@@ -442,10 +443,10 @@ namespace CompleteProject
 				if (enemyHealth != null && bullets >= 1) {
 					// ... the enemy should take damage.
 					enemyHealth.TakeDamage (currentDamage, shootHit.point);
-					// Only a hit on an EnemyHealth spends a bullet here, and Ammo is not written
-					// back.
+					// Only a hit on an EnemyHealth spends a bullet here.
 					bullets = bullets - 1;
 					bulletText [WeaponType].text = bullets.ToString ();
+					Ammo [WeaponType] = bullets;
                     
                 }
 

@@ -465,25 +465,31 @@ namespace CompleteProject
 
         /// <summary>
         /// Shows the value the next level would give, and blank once the next level is past the
-        /// cap: Speed 10, Rate 25, or 35 and 36 for any type.
+        /// cap: Speed from 10, Rate from 25, Health from 12 (maxed), or from 35 for any type.
         /// </summary>
         public void nextupgredetextset(string upgradetype2, int position)
         {
             int Temp = SaveGame.loadlevelupgrades(upgradetype2) + 1;
             float nxtVal = SaveGame.upgradecurrentvalue(Temp, upgradetype2);
-            if (Temp == 10 && upgradetype2 == "Speed")
+            if (Temp >= 10 && upgradetype2 == "Speed")
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
             }
 
-            if (Temp == 25 && upgradetype2 == "Rate")
+            if (Temp >= 25 && upgradetype2 == "Rate")
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
             }
 
-            if (Temp == 35 || Temp == 36)
+            if (Temp > 11 && upgradetype2 == "Health")
+            {
+                NextUpgrade[position].text = string.Empty;
+                return;
+            }
+
+            if (Temp >= 35)
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
