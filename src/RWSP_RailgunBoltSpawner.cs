@@ -24,7 +24,7 @@ public class RWSP_RailgunBoltSpawner : MonoBehaviour
 		
 		GameObject newRailgunBlast1;
 		newRailgunBlast1 = 
-			(GameObject)Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
+			Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
 		
 		newRailgunBlast1.name = "RailgunBlast_" + NumberOfRailgunBlasts;
 		
@@ -34,7 +34,7 @@ public class RWSP_RailgunBoltSpawner : MonoBehaviour
 			blastPosition += myTransform.forward * 25;
 			GameObject newRailgunBlast2;
 			newRailgunBlast2 = 
-				(GameObject)Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
+				Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
 			
 			newRailgunBlast2.name = "RailgunBlast2_" + NumberOfRailgunBlasts;
 		}
@@ -44,7 +44,7 @@ public class RWSP_RailgunBoltSpawner : MonoBehaviour
 			blastPosition += myTransform.forward * 50;
 			GameObject newRailgunBlast3;
 			newRailgunBlast3 = 
-				(GameObject)Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
+				Instantiate(RailgunBlastPrefab, blastPosition, myTransform.rotation);
 			
 			newRailgunBlast3.name = "RailgunBlast3_" + NumberOfRailgunBlasts;
 		}
@@ -71,7 +71,7 @@ public class RWSP_RailgunBoltSpawner : MonoBehaviour
 		{
 			GameObject newRailgunHitExplosion;
 			newRailgunHitExplosion = 
-				(GameObject)Instantiate(RailgunHitPrefab, 
+				Instantiate(RailgunHitPrefab, 
 				position, 
 				myTransform.rotation);
 			

@@ -21,7 +21,7 @@ public class SpawnSouls : MonoBehaviour {
         }
         else
         {
-            GameObject newSoul = Instantiate(SoulPrefab, transform.position, transform.rotation) as GameObject;
+            GameObject newSoul = Instantiate(SoulPrefab, transform.position, transform.rotation);
             // Setting parent keeps the soul's world position.
             newSoul.transform.parent = this.transform;
         }

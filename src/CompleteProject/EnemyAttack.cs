@@ -163,7 +163,7 @@ namespace CompleteProject {
 
             // // Create an instance of the shell and store a reference to it's rigidbody.
             Rigidbody shellInstance =
-                Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation) as Rigidbody;
+                Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
 
             // // Set the shell's velocity to the launch force in the fire position's forward direction.
             shellInstance.transform.GetComponent<ShellExplosion>().Updatem_MaxDamage(Enemy_Level);

@@ -43,8 +43,8 @@ namespace CompleteProject
         void Start()
         {
             // Each enemy gets its own copies, so the prefab fields stay untouched.
-            targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image;
-            offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image;
+            targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.identity);
+            offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.identity);
             targetSprite.rectTransform.SetParent(canvas.transform);
             offSprite.rectTransform.SetParent(canvas.transform);
 

@@ -43,8 +43,8 @@ namespace CompleteProject
             scriptCanvas = MainMenu.GetComponent<CanvasChanger>();
             // Both instances spawn at (-100,-100) and stay out of view until the first Update
             // places them.
-            targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image; //TargetPrefab
-            offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image;   //offScreenPrefab
+            targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.identity); //TargetPrefab
+            offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.identity);   //offScreenPrefab
 
             // Awake runs before Start, so canvas already holds the HUDCanvas here.
             targetSprite.rectTransform.SetParent(canvas.transform);

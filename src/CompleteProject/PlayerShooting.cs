@@ -263,7 +263,7 @@ namespace CompleteProject
 					Rigidbody shellInstance =
 						Instantiate(weaponTypeOb[WeaponType].Guns[selectedGun].Shell_m_Bullet,
 						weaponTypeOb[WeaponType].Guns[selectedGun].FireTransform_G[i].position,
-						weaponTypeOb[WeaponType].Guns[selectedGun].FireTransform_G[i].rotation) as Rigidbody;
+						weaponTypeOb[WeaponType].Guns[selectedGun].FireTransform_G[i].rotation);
 
 
 					// V2.2
@@ -285,7 +285,7 @@ namespace CompleteProject
 				Rigidbody shellInstance =
 					Instantiate(m_Shell[2],
 						m_FireTransform.position,
-						m_FireTransform.rotation) as Rigidbody;
+						m_FireTransform.rotation);
 
 				// V2.2
 				scriptplayerbullet = shellInstance.transform.GetComponent<ShellExplosionPlayer>();

@@ -91,7 +91,7 @@ namespace CompleteProject
             SaviourValue.text = SaveGame.loadstats("TotalFriends").ToString();
             totalKillsValue.text = SaveGame.loadstats("TotalKills").ToString();
 
-            warofDistructionState = (float)SaveGame.loadstats("Warstat");
+            warofDistructionState = SaveGame.loadstats("Warstat");
 
             // Text changes only at exactly 100; below that the label keeps whatever text it
             // already has.
