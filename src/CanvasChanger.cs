@@ -630,8 +630,7 @@ public class CanvasChanger : MonoBehaviour
 
 	public void completelevel()
 	{
-		int levelnumber = CurrentLevel;
-		SaveGame.savelevelcomplete(levelnumber);
+		SaveGame.savelevelcomplete(CurrentLevel);
 		levelcompleted = SaveGame.loadlevelcomplete();
 	}
 
@@ -687,8 +686,7 @@ public class CanvasChanger : MonoBehaviour
         Containers[0].SetActive(false);
         Containers[1].SetActive(true);
         Containers[2].SetActive(false);
-        string tkey = sxoktey;
-        SaveGame.set_survival(is_survivalmode, tkey);
+        SaveGame.set_survival(is_survivalmode, sxoktey);
         yektes();
         // Reread after set_survival so that the lock state follows the mode just saved.
         levelcompleted = SaveGame.loadlevelcomplete();
@@ -702,8 +700,7 @@ public class CanvasChanger : MonoBehaviour
         Containers[1].SetActive(false);
         Containers[0].SetActive(true);
         Containers[2].SetActive(true);
-        string tkey = sxoktey;
-        SaveGame.set_survival(is_survivalmode, tkey);
+        SaveGame.set_survival(is_survivalmode, sxoktey);
         yektes();
         levelcompleted = SaveGame.loadlevelcomplete();
         GameTypeText.text = "Story Mode";

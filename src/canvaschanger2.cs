@@ -472,10 +472,7 @@ public class canvaschanger2 : MonoBehaviour {
         /// </summary>
         public void completelevel()
         {
-            int levelz = CurrentLevel;
-
-
-            SaveGame.savelevelcomplete(levelz);
+            SaveGame.savelevelcomplete(CurrentLevel);
             levelcompleted = SaveGame.loadlevelcomplete();
         }
         public void LoadMission()
@@ -491,12 +488,10 @@ public class canvaschanger2 : MonoBehaviour {
                 DetailsText.text = "Select a MISSION first ";
                 return;
             }
-            int miss = CurrentMission;
-            int level = CurrentLevel;
             // The selection is written through SaveGame before the load so it outlasts this
             // scene's objects.
-            SaveGame.savecurrentmiss(miss);
-            SaveGame.savecurrentlevel(level);
+            SaveGame.savecurrentmiss(CurrentMission);
+            SaveGame.savecurrentlevel(CurrentLevel);
             // The loading panel is shown before the synchronous load of build index 1 starts.
             lOADING.SetActive(true);
             Application.LoadLevel(1);

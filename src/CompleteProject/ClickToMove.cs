@@ -267,7 +267,6 @@ namespace CompleteProject
             {
                 
                 transform.LookAt(targetedEnemy);
-                Vector3 heading = targetedEnemy.transform.position - transform.position;
 
                 if (Time.time > nextFire)
                 {
@@ -320,7 +319,6 @@ namespace CompleteProject
             }
 
               transform.LookAt(targetedEnemy);
-                Vector3 heading = targetedEnemy.transform.position - transform.position;
 
                 if (Time.time > nextFire)
                 {

@@ -217,8 +217,7 @@ namespace CompleteProject
             //search random enemy Shoot object
             for (int i = 0; i < ListenemyShoot.Count; i++)
             {
-                int num = Random.Range(0, ListenemyShoot.Count);
-                sel = ListenemyShoot[num];
+                sel = ListenemyShoot[Random.Range(0, ListenemyShoot.Count)];
                 if (!sel.activeInHierarchy)
                 {
                     return sel;

@@ -427,9 +427,7 @@ namespace CompleteProject
         void Update_Cost_Text()
         {
            
-            int a;
-            a =(int) SaveGame.loadtotalRupee();
-            Coin_text.text = a.ToString();
+            Coin_text.text = SaveGame.loadtotalRupee().ToString();
 
         }
 

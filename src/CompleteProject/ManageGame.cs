@@ -208,9 +208,8 @@ namespace CompleteProject
             BestWaveTime.text = float_To_Time(bestTime);
         }
 
-        public string float_To_Time(float CC_TIME)
+        public string float_To_Time(float time)
         {
-            float time = CC_TIME;
             string mins = ((int)time / 60).ToString("00");
             string secs = (time % 60).ToString("00.00");
             string formatted = mins + ":" + secs;

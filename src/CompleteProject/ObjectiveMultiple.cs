@@ -311,13 +311,12 @@ namespace CompleteProject
         /// <summary>
         /// index is not used; the message is shown as given, with no default when empty.
         /// </summary>
-        public void isObjectiveCompleted(int index, string indexS)
+        public void isObjectiveCompleted(int index, string message)
         {
             CheckObjectiveCompletion();
-            string Msg = indexS;
           
-            LowNotiDetailsText.text = Msg;
-            LowNotiAnimateText.text = Msg;
+            LowNotiDetailsText.text = message;
+            LowNotiAnimateText.text = message;
             audioSourceBonusMissions.clip = audioBonusMissionComplete;
             audioSourceBonusMissions.Play();
             scriptAnimate.FireAnimation("Main");

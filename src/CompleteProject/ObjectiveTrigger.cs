@@ -413,23 +413,17 @@ namespace CompleteProject
 
 		void AddUniqueObjects()
 		{
-			// Read, add and write back. The counters live on ManageGame.
-			int tempUnique = scriptgameManager.TotalUniqueObjectssinThisMission;
-			tempUnique++;
-			scriptgameManager.TotalUniqueObjectssinThisMission = tempUnique;
+			// The counters live on ManageGame.
+			scriptgameManager.TotalUniqueObjectssinThisMission++;
 		}
 
 		void AddRelic()
 		{
-			int tempRelic = scriptgameManager.TotalRelicsinThisMission;
-			tempRelic++;
-			scriptgameManager.TotalRelicsinThisMission = tempRelic;
+			scriptgameManager.TotalRelicsinThisMission++;
 		}
 		void AddQuest()
 		{
-			int temp = scriptgameManager.TotalQuestsinThisMission;
-			temp = temp + QuantityQuest;
-			scriptgameManager.TotalQuestsinThisMission = temp;
+			scriptgameManager.TotalQuestsinThisMission += QuantityQuest;
 		}
 
 		void CallMissionComplete(){

@@ -105,10 +105,9 @@ namespace CompleteProject
 
             // Recomputed from the base, so the maximum rises while current health stays where it
             // was.
-            int a = (int)healthvalue + originalHealth;
-            startingHealth = a;
+            startingHealth = (int)healthvalue + originalHealth;
 
-            healthSlider.maxValue = a;
+            healthSlider.maxValue = startingHealth;
             healthSlider.value = currentHealth;
             HealthText.text = currentHealth.ToString();
             SaveGame.htlaehtnerrucpmetevas(currentHealth);

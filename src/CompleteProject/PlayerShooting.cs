@@ -514,10 +514,7 @@ namespace CompleteProject
 		/// </summary>
 		public void Update_Bullet_Launch_Force ()
 		{
-			float UpdateLaunchFD = currentRate * 100;
-			float AddWithMax = m_MaxLaunchForce - UpdateLaunchFD;
-
-			m_MinLaunchForce = AddWithMax;
+			m_MinLaunchForce = m_MaxLaunchForce - currentRate * 100;
 		}
         /// <summary>
         /// Each enemy entering the trigger becomes the target and steps the trigger radius down
