@@ -588,7 +588,7 @@ public class SaveGame : MonoBehaviour
     public static string loadMissiondetails(int currentmiss, int currentlevl, int leveltype)
     {
 
-        string str2 = "None";
+        string details = "None";
 
         // Only when both arguments are 0 are the saved current mission and level used. One zero
         // alone is taken as given.
@@ -605,10 +605,10 @@ public class SaveGame : MonoBehaviour
         if (currentmiss == 0)
         {
 
-            str2 = "Welcome To The Lost Islands . Press Play to begin The Tutorial";
+            details = "Welcome To The Lost Islands . Press Play to begin The Tutorial";
 
 
-            return str2;
+            return details;
             
 
 
@@ -620,17 +620,17 @@ public class SaveGame : MonoBehaviour
         {
 
 
-            str2 = Leveldata.levelDetails(currentlevl, currentmiss);
+            details = Leveldata.levelDetails(currentlevl, currentmiss);
 
-            return str2;
+            return details;
 
         }
 
         // Any leveltype other than 0 gives a single space.
-        str2 = " ";
+        details = " ";
 
 
-        return str2;
+        return details;
 
     }
 

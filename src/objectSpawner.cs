@@ -57,8 +57,8 @@ public class objectSpawner : MonoBehaviour {
 	public float calculation()
 	{
 		float area = Position_x * Position_z;
-		float quanttiy = area / quantity;
-		averageloctospawn = quanttiy / 2;
+		float areaPerItem = area / quantity;
+		averageloctospawn = areaPerItem / 2;
 		return averageloctospawn;
 	}
 

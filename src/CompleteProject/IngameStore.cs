@@ -165,12 +165,7 @@ namespace CompleteProject
 
         private void healthadd(int z)
         {
-            int a;
-            int t;
-            a = script_PlayerHealth.currentHealth;
-            t = script_PlayerHealth.startingHealth;
-            int y;
-            y = t - a;
+            int missingHealth = script_PlayerHealth.startingHealth - script_PlayerHealth.currentHealth;
 
             if (z == 0)
             {
@@ -180,33 +175,31 @@ namespace CompleteProject
             if (z == 1)
             {
                 Debug.Log(" health Buyed Max");
-                script_PlayerHealth.AddHealth(y);
+                script_PlayerHealth.AddHealth(missingHealth);
             }
 
         }
 
         private void ArmorAdd(int z)
         {
-            int title = script_PlayerHealth.currentHealth;
-            int maxtt = script_PlayerHealth.startingHealth;
-            int diff = maxtt - title;
-            int count = script_PlayerHealth.armor;
+            int maxHealth = script_PlayerHealth.startingHealth;
+            int armor = script_PlayerHealth.armor;
             if (z == 2)
             {
-                if (count < maxtt / 4)
+                if (armor < maxHealth / 4)
                 {
                     Debug.Log("Armor + 20");
                     Armor_text.text = "Armor +25%";
-                    script_PlayerHealth.armor = (int)(maxtt * .25f);
+                    script_PlayerHealth.armor = (int)(maxHealth * .25f);
                 }
             }
             if (z == 3)
             {
-                if (count < maxtt / 2)
+                if (armor < maxHealth / 2)
                 {
                     Debug.Log("Armor + 50");
                     Armor_text.text = "Armor +50%";
-                    script_PlayerHealth.armor = (int)(maxtt * .5f);
+                    script_PlayerHealth.armor = (int)(maxHealth * .5f);
                 }
             }
 

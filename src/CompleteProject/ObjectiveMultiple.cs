@@ -94,7 +94,7 @@ namespace CompleteProject
         /// Holds the saved current level minus one; used as the completion value saved for
         /// non-survival missions.
         /// </summary>
-        private int j;
+        private int levelIndex;
         /// <summary>
         /// Set once in Start from the game manager's survival flag; chooses which enable array and
         /// title strings the checks use.
@@ -197,10 +197,10 @@ namespace CompleteProject
                     multipleSurvivalObjectiveToEnable[i].SetActive(true);
                     stateMultipleobjectives[i] = false;
                     // Loading inside the loop gives the same result each pass; with an empty
-                    // enable array currentmiss, currentlevel and j stay 0.
+                    // enable array currentmiss, currentlevel and levelIndex stay 0.
                     currentmiss = SaveGame.loadcurrentmiss();
                     currentlevel = SaveGame.loadcurrentlevel();
-                    j = currentlevel - 1;
+                    levelIndex = currentlevel - 1;
                 }
 
             }
@@ -221,7 +221,7 @@ namespace CompleteProject
                     stateMultipleobjectives[i] = false;
                     currentmiss = SaveGame.loadcurrentmiss();
                     currentlevel = SaveGame.loadcurrentlevel();
-                    j = currentlevel - 1;
+                    levelIndex = currentlevel - 1;
                 }
             }
         }
@@ -372,8 +372,8 @@ namespace CompleteProject
         }
 
         /// <summary>
-        /// Survival missions always save the fixed value 9; others save j. The mission counter is
-        /// then advanced before the out screen and score are shown.
+        /// Survival missions always save the fixed value 9; others save levelIndex. The mission
+        /// counter is then advanced before the out screen and score are shown.
         /// </summary>
         public void ShowWindowFinal()
         {
@@ -383,7 +383,7 @@ namespace CompleteProject
             }
             else
             {
-                SaveGame.savemissioncomplete(currentmiss, j);
+                SaveGame.savemissioncomplete(currentmiss, levelIndex);
             }
             // Completion: the story missions done, as the stats page counts them, over all missions.
             int missionsDone = 0;

@@ -287,11 +287,11 @@ namespace CompleteProject
 
                 // The result of upgradecurrentvalue for the new level is stored as the total value
                 // for this type.
-                float Temp = SaveGame.upgradecurrentvalue(levelCu, Type);
+                float newValue = SaveGame.upgradecurrentvalue(levelCu, Type);
 
 
 
-                SaveGame.savetotalupdradevalue(Temp, Type);
+                SaveGame.savetotalupdradevalue(newValue, Type);
                 SaveGame.savelevelupgrades(levelCu, Type);
 
 
@@ -356,7 +356,7 @@ namespace CompleteProject
         private void disableupgradeButton(string upgradetype)
         {
 
-            int Temp = SaveGame.loadlevelupgrades(upgradetype);
+            int level = SaveGame.loadlevelupgrades(upgradetype);
 
             if (isNotMainMenu)
             {
@@ -367,15 +367,15 @@ namespace CompleteProject
             if (upgradetype == "Health")
             {
 
-                if (Temp <= 10)
+                if (level <= 10)
                 {
 
                     // Percent is level times 2.9; for example level 10 shows 29.
-                    percentUpgradesCurrrentLevel[0].text = percentA + Temp * 2.9 + percentB;
+                    percentUpgradesCurrrentLevel[0].text = percentA + level * 2.9 + percentB;
 
                 }
 
-                if (Temp > 10)
+                if (level > 10)
                 {
                     UpdradeButtons[0].SetActive(false);
                     percentUpgradesCurrrentLevel[0].text = "= = = = = = = = 100% = = = = = = =";
@@ -387,14 +387,14 @@ namespace CompleteProject
             if (upgradetype == "Damage")
             {
 
-                if (Temp <= 34)
+                if (level <= 34)
                 {
 
-                    percentUpgradesCurrrentLevel[1].text = percentA + Temp * 2.9 + percentB;
+                    percentUpgradesCurrrentLevel[1].text = percentA + level * 2.9 + percentB;
 
                 }
 
-                if (Temp > 34)
+                if (level > 34)
                 {
                     UpdradeButtons[1].SetActive(false);
                     percentUpgradesCurrrentLevel[1].text = "= = = = = = = = 100% = = = = = = =";
@@ -405,15 +405,15 @@ namespace CompleteProject
             if (upgradetype == "Speed")
             {
 
-                if (Temp <= 9)
+                if (level <= 9)
                 {
 
                     // Level 9 shows 99.
-                    percentUpgradesCurrrentLevel[2].text = percentA + Temp * 11 + percentB;
+                    percentUpgradesCurrrentLevel[2].text = percentA + level * 11 + percentB;
 
                 }
 
-                if (Temp > 9)
+                if (level > 9)
                 {
                     UpdradeButtons[2].SetActive(false);
                     percentUpgradesCurrrentLevel[2].text = "= = = = = = = = 100% = = = = = = =";
@@ -426,15 +426,15 @@ namespace CompleteProject
             if (upgradetype == "Rate")
             {
 
-                if (Temp <= 24)
+                if (level <= 24)
                 {
 
                     // Level 24 shows 96.
-                    percentUpgradesCurrrentLevel[3].text = percentA + Temp * 4 + percentB;
+                    percentUpgradesCurrrentLevel[3].text = percentA + level * 4 + percentB;
 
                 }
 
-                if (Temp > 24)
+                if (level > 24)
                 {
                     UpdradeButtons[3].SetActive(false);
                     percentUpgradesCurrrentLevel[3].text = "= = = = = = = = 100% = = = = = = =";
@@ -445,14 +445,14 @@ namespace CompleteProject
             if (upgradetype == "Range")
             {
 
-                if (Temp <= 34)
+                if (level <= 34)
                 {
 
-                    percentUpgradesCurrrentLevel[4].text = percentA + Temp * 2.9 + percentB;
+                    percentUpgradesCurrrentLevel[4].text = percentA + level * 2.9 + percentB;
 
                 }
 
-                if (Temp > 34)
+                if (level > 34)
                 {
                     UpdradeButtons[4].SetActive(false);
                     percentUpgradesCurrrentLevel[4].text = "= = = = = = = = 100% = = = = = = =";
@@ -467,29 +467,29 @@ namespace CompleteProject
         /// Shows the value the next level would give, and blank once the next level is past the
         /// cap: Speed from 10, Rate from 25, Health from 12 (maxed), or from 35 for any type.
         /// </summary>
-        public void nextupgredetextset(string upgradetype2, int position)
+        public void nextupgredetextset(string upgradetype, int position)
         {
-            int Temp = SaveGame.loadlevelupgrades(upgradetype2) + 1;
-            float nxtVal = SaveGame.upgradecurrentvalue(Temp, upgradetype2);
-            if (Temp >= 10 && upgradetype2 == "Speed")
+            int nextLevel = SaveGame.loadlevelupgrades(upgradetype) + 1;
+            float nxtVal = SaveGame.upgradecurrentvalue(nextLevel, upgradetype);
+            if (nextLevel >= 10 && upgradetype == "Speed")
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
             }
 
-            if (Temp >= 25 && upgradetype2 == "Rate")
+            if (nextLevel >= 25 && upgradetype == "Rate")
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
             }
 
-            if (Temp > 11 && upgradetype2 == "Health")
+            if (nextLevel > 11 && upgradetype == "Health")
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
             }
 
-            if (Temp >= 35)
+            if (nextLevel >= 35)
             {
                 NextUpgrade[position].text = string.Empty;
                 return;
