@@ -19,7 +19,7 @@ namespace CompleteProject {
         public bool playerInRange;
 
         //-------------------------
-        private float TempLaunchForce1 = 15f;
+        private float baseMinLaunchForce = 15f;
         public Rigidbody m_Shell;
         public Transform m_FireTransform;
         public AudioSource m_ShootingAudio;        
@@ -67,7 +67,7 @@ namespace CompleteProject {
             ManageEnemy = GameObject.Find("EnemyManager").GetComponent<EnemyManager>();
             anim = GetComponent<Animator>();
             colloider = GetComponent<SphereCollider>();
-            TempLaunchForce1 = m_MinLaunchForce;
+            baseMinLaunchForce = m_MinLaunchForce;
         }
         void Start() {
             Setup();
@@ -78,8 +78,7 @@ namespace CompleteProject {
             timeBetweenBulletsInoneRound = Random.Range(NextBulletRange[0], NextBulletRange[1]);
             Enemy_Level = ManageEnemy.Level;
             // Level 2 with a base of 15: 2*3 + 15 + 7 = 28.
-            float tempforce = (Enemy_Level * 3) + TempLaunchForce1 + 7;
-            m_MinLaunchForce = tempforce;
+            m_MinLaunchForce = (Enemy_Level * 3) + baseMinLaunchForce + 7;
         }
 
         void OnTriggerEnter(Collider other) {

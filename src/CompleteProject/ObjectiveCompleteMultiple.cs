@@ -110,10 +110,10 @@ namespace CompleteProject
                 scriptobjectives.isFinalObjectiveCompleted(indexOfThisObjectiveOnMultipleObjectiveScript,ObjectiveCompMessage);
             }
             scriptobjectives.AnimAteText1(ObjectiveCompMessage);
-            for (int i = 0; i < EnableOnComplete.Length; i += 1) {
+            for (int i = 0; i < EnableOnComplete.Length; i++) {
                 EnableOnComplete[i].SetActive(true);
             }
-            for (int i = 0; i < DisableOnComplete.Length; i += 1) {
+            for (int i = 0; i < DisableOnComplete.Length; i++) {
                 DisableOnComplete[i].SetActive(false);
             }
         }

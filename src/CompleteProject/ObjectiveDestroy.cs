@@ -129,28 +129,28 @@ namespace CompleteProject
 		}
 		void enableGameobjectOnStart() {
 			if (Enable_GameOBJs_OnStart) {
-				for (int i = 0; i < GameOBJ_EnableOnStart.Length; i += 1) {
+				for (int i = 0; i < GameOBJ_EnableOnStart.Length; i++) {
 						GameOBJ_EnableOnStart[i].SetActive(true);
 					}
 			}
 		}
 		void disableGameobjectOnStart() {
 			if (Disable_GameOBJs_OnStart) {
-				for (int i = 0; i < GameOBJ_DisableOnStart.Length; i += 1) {
+				for (int i = 0; i < GameOBJ_DisableOnStart.Length; i++) {
 						GameOBJ_DisableOnStart[i].SetActive(false);
 					}
 			}
 		}
 		void enableGameobjectOnClose() {
 			if (Enable_GameOBJs_OnClose) {
-				for (int i = 0; i < GameOBJ_EnableOnClose.Length; i += 1) {
+				for (int i = 0; i < GameOBJ_EnableOnClose.Length; i++) {
 						GameOBJ_EnableOnClose[i].SetActive(true);
 					}
 			}
 		}
 		void disableGameobjectOnClose() {
 			if (Disable_GameOBJs_OnClose) {
-				for (int i = 0; i < GameOBJ_DisableOnClose.Length; i += 1) {
+				for (int i = 0; i < GameOBJ_DisableOnClose.Length; i++) {
 						GameOBJ_DisableOnClose[i].SetActive(false);
 					}
 			}

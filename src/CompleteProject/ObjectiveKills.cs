@@ -71,7 +71,7 @@ namespace CompleteProject
 			scriptobjectives.SetDetails(BonusDetails.SelfIndexOnObjectiveScript);
 		}
 		public void ActivateBonusObj() {
-			for (int i = 0; i < IndexBonusObjectiveonObjectivesScript.Length; i += 1) {
+			for (int i = 0; i < IndexBonusObjectiveonObjectivesScript.Length; i++) {
 				scriptobjectives.ActivateBonusObjective(IndexBonusObjectiveonObjectivesScript[i]);
 			}
 		}
@@ -160,9 +160,9 @@ namespace CompleteProject
 			if (isBonusObjective) {
 				// Sends the part not yet reported. For example, 7 kills with 5 sent already adds
 				// 2.
-				int a=totalKills-UpdateCheck_Value;
+				int unreported=totalKills-UpdateCheck_Value;
 				UpdateCheck_Value=totalKills;
-				scriptobjectives.Update_Extra_Value(BonusDetails.SelfIndexOnObjectiveScript,a);
+				scriptobjectives.Update_Extra_Value(BonusDetails.SelfIndexOnObjectiveScript,unreported);
 			}
 			if (On_Complete_ActivateBonusObj) {
 				ActivateBonusObj();

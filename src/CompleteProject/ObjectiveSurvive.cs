@@ -46,7 +46,7 @@ namespace CompleteProject
         void GetTime()
         {
             // Accumulates scaled frame time, so time spent with a time scale of 0 does not count.
-            totalTime += Time.deltaTime * 1;
+            totalTime += Time.deltaTime;
             Debug.Log(totalTime);
 
         }
