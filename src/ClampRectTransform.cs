@@ -30,20 +30,20 @@ public class ClampRectTransform : MonoBehaviour
     public void ActiveChild()
     {
         amountofelements = rt.childCount;
-        int tempvalue = 0;
+        int activeCount = 0;
         for (int i = 0; i < amountofelements; i++)
         {
             main = rt.GetChild(i).gameObject;
             if (main.activeInHierarchy == true)
             {
                 // childs needs room for every active child, or this index throws.
-                childs[tempvalue] = main;
-                tempvalue++;
+                childs[activeCount] = main;
+                activeCount++;
             }
         }
 
         amountofelements = childs.Length;
-        amountofactiveelements = tempvalue;
+        amountofactiveelements = activeCount;
 
         // For example 4 active children with ElementSize 100 and Padding 10 give width 440.
         contentsize=amountofactiveelements*(ElementSize+Padding);

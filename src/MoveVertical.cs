@@ -28,7 +28,6 @@ public class MoveVertical : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		;
 	}
 
 	void moveVertical(){

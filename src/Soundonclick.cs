@@ -7,7 +7,7 @@ public class Soundonclick : MonoBehaviour
 {
     public AudioClip sfxButton;
     public AudioSource source;
-    public UnityEngine.GameObject firstrun;
+    public GameObject firstrun;
     public Text cheat;
     public void onclick()
     {

@@ -24,13 +24,13 @@ namespace CompleteProject
             if (main == "Main")
             {
 
-                GameObject shellInstance = Instantiate(MainAnimator, m_FireTransform.position, m_FireTransform.rotation)as GameObject;
+                GameObject shellInstance = Instantiate(MainAnimator, m_FireTransform.position, m_FireTransform.rotation);
                 shellInstance.transform.SetParent(this.gameObject.transform);
                 shellInstance.SetActive(true);
             }
             else
             {
-                GameObject shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation)as GameObject;
+                GameObject shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
                 shellInstance.transform.SetParent(this.gameObject.transform);
                 shellInstance.SetActive(true);
             }

@@ -36,8 +36,7 @@ namespace CompleteProject
         /// </summary>
         public static void update_Coins_text()
         {
-            int a = SaveGame.loadtotalRupee();
-            text.text = a.ToString();
+            text.text = SaveGame.loadtotalRupee().ToString();
             // Every refresh plays the reward sound, including the first one from Start.
             reward_Source.clip = Reward_Audio;
             reward_Source.Play();

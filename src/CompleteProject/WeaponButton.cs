@@ -7,9 +7,9 @@ namespace CompleteProject
     {
         public PlayerShooting playerShotting;
         public int weaponNumber;
-        public UnityEngine.UI.Text name;
-        public UnityEngine.UI.Text cost;
-        public UnityEngine.UI.Text description;
+        public Text name;
+        public Text cost;
+        public Text description;
 
         private AudioSource source;
 
