@@ -49,7 +49,7 @@ namespace CompleteProject
         bool dead;
         bool Rebirth_b;
         float attackTime;
-        NavMeshAgent navMeshAgent;
+        NavMeshAgent navMeshAgenth;
         public float speed;
         public bool Stop_count;
         public float originalSpeed;
@@ -64,15 +64,15 @@ namespace CompleteProject
 
             playerShooting = GetComponentInChildren<PlayerShooting>();
 
-            navMeshAgent = GetComponent<NavMeshAgent>();
+            navMeshAgenth = GetComponent<NavMeshAgent>();
         }
 
         void Start()
         {
             // Set the initial health of the player.
 
-            int levelofhealth = SaveGame.loadlevelupgrades("Health");
-            float healthvalue = SaveGame.upgradecurrentvalue(levelofhealth, "Health");
+            int leveloghealth = SaveGame.loadlevelupgrades("Health");
+            float healthvalue = SaveGame.upgradecurrentvalue(leveloghealth, "Health");
 
             // Upgrade bonus plus base; e.g. base 100 with a bonus of 20 gives 120, which also
             // becomes the maximum.
@@ -84,7 +84,7 @@ namespace CompleteProject
 
             int levelofspeed = SaveGame.loadlevelupgrades("Speed");
             float speedvalue = SaveGame.upgradecurrentvalue(levelofspeed, "Speed");
-            originalSpeed = navMeshAgent.speed;
+            originalSpeed = navMeshAgenth.speed;
             // The speed upgrade value is offset by 7 and added to the agent's own speed.
             speed = speedvalue - 7 + originalSpeed;
             gameman = gamemanager.GetComponent<ManageGame>();
@@ -100,8 +100,8 @@ namespace CompleteProject
 
         public void UpgradeSkillSet1()
         {
-            int levelofhealth = SaveGame.loadlevelupgrades("Health");
-            float healthvalue = SaveGame.upgradecurrentvalue(levelofhealth, "Health");
+            int leveloghealth = SaveGame.loadlevelupgrades("Health");
+            float healthvalue = SaveGame.upgradecurrentvalue(leveloghealth, "Health");
 
             // Recomputed from the base, so the maximum rises while current health stays where it
             // was.
@@ -355,8 +355,8 @@ namespace CompleteProject
             enableclick();
             dont_attack = true;
 
-            int levelofhealth = SaveGame.loadlevelupgrades("Health");
-            float healthvalue = SaveGame.upgradecurrentvalue(levelofhealth, "Health");
+            int leveloghealth = SaveGame.loadlevelupgrades("Health");
+            float healthvalue = SaveGame.upgradecurrentvalue(leveloghealth, "Health");
 
             // A revive refills health to the upgraded maximum from the base, not to the pre-death
             // value.
